@@ -1,0 +1,8 @@
+namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
+{
+    public static class DashboardModuleCommandName
+    {
+        public const string PrintKpi = "PrintKpi";
+        public const string RefreshKpi = "RefreshKpi";
+    }
+}
