@@ -8,6 +8,9 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 {
   public abstract class DashboardCommand : ApplicationCommand
   {
+    public const string PrintKpi = DashboardModuleCommandName.PrintKpi;
+    public const string RefreshKpi = DashboardModuleCommandName.RefreshKpi;
+
     protected DashboardModule DashboardModule
     {
       get { return (DashboardModule) Module; }

@@ -3,7 +3,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using DevExpress.Data;
 	using DevExpress.XtraPivotGrid;
 	using DevExpress.XtraPivotGrid.Customization;
 	using DevExpress.XtraPivotGrid.Localization;

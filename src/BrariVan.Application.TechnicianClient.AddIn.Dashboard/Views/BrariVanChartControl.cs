@@ -24,6 +24,7 @@ using BrariVan.Utility.Filter;
 using BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes;
 using BrariVan.Application.TechnicianClient.AddIn.Dashboard.Properties;
 using MetadataLeaf=BrariVan.Application.Framework.WinForms.MetadataLeaf;
+using TimeSlice = BrariVan.Core.BOM.Dashboard.TimeSlice;
 
 
 

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
-using BrariVan.Application.Framework.WinForms.Controls;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
 using BrariVan.Core.BOM.Administration;
 using BrariVan.Core.DataAccess;

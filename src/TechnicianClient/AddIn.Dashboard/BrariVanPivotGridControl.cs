@@ -8,12 +8,10 @@ using DevExpress.Utils;
 using DevExpress.XtraPivotGrid;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
-using BrariVan.Application.Framework.WinForms.Controls;
 using BrariVan.Business.Dashboard;
 using BrariVan.Core.BOM.Common;
 using BrariVan.Core.Configuration;
 using BrariVan.Core.Localization;
-using BrariVan.Utility.Common;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 {

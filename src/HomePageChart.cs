@@ -1,0 +1,62 @@
+#region
+
+using System;
+using System.Configuration;
+using System.Data;
+using BrariVan.Application.Framework.WinForms;
+
+#endregion
+
+namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
+{
+    /// <summary>
+    /// A chart of the Home Page: one of the saved chart views, chosen by the user.
+    /// </summary>
+    public class HomePageChart : BrariVanPanel, IPersistComponentSettings
+    {
+        public HomePageChart() : this(false)
+        {
+        }
+
+        public HomePageChart(bool isTemporary)
+        {
+        }
+
+        public string UserSettingsKey { get; set; }
+
+        public DataTable PreloadedData { get; set; }
+
+        public string ActiveView { get; set; }
+
+        public BrariVanChartControl ChartControl { get; private set; }
+
+        public bool SaveSettings { get; set; }
+
+        public string SettingsKey { get; set; }
+
+        public void RefreshData()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void RefreshData(DataTable data)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void LoadComponentSettings()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SaveComponentSettings()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ResetComponentSettings()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,339 @@
+// Stand-in for the BrariVan Technician Client host framework (BrariVan.Application.Framework.AOM): the members the Dashboard add-in calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using BrariVan.Application.TechnicianClient.AddIn.HelpDesk;
+using BrariVan.Business.Core.Localization;
+using BrariVan.Core.Configuration;
+using BrariVan.Core.Credential;
+using BrariVan.Core.Licensing;
+using BrariVan.Core.Security;
+using BrariVan.Framework.ErrorHandling;
+
+namespace BrariVan.Application.Framework.AOM
+{
+    public class AddInErrorCode : ErrorCode
+    {
+        private AddInErrorCode(string code) : base(code) { }
+        public static readonly AddInErrorCode ModuleNotInitialized = new AddInErrorCode("ModuleNotInitialized");
+    }
+
+    public class ApplicationAddIn : IDisposable
+    {
+        private readonly List<ApplicationModule> _modules = new List<ApplicationModule>();
+        private ConfigurationSection _configuration;
+        private LocalizationManager _localizer;
+
+        public virtual int NameMetadataId { get { return 0; } }
+        public IList<ApplicationModule> Modules { get { return _modules.AsReadOnly(); } }
+        public void Initialize() { InitializeCore(); }
+        protected virtual void InitializeCore() { }
+        public virtual void LoadModules() { }
+        protected virtual void DisposeCore() { }
+        protected ApplicationModule AddModule(ApplicationModule module) { _modules.Add(module); return module; }
+
+        public void Dispose()
+        {
+            foreach (ApplicationModule module in _modules) module.Dispose();
+            DisposeCore();
+        }
+
+        public LocalizationManager Localizer
+        {
+            get { return _localizer ?? (_localizer = new LocalizationManager()); }
+        }
+
+        /// <summary>The add-in's settings: the file named after its assembly with ".settings.xml", beside it.</summary>
+        public ConfigurationSection Configuration
+        {
+            get
+            {
+                if (_configuration == null)
+                    _configuration = ConfigurationSection.Load(Path.ChangeExtension(GetType().Assembly.Location, ".settings.xml"));
+                return _configuration;
+            }
+        }
+        public DialogResult ShowDialog(WarningId warning, InformationId information, MessageBoxButtons buttons, MessageBoxIcon icon, params object[] args) { throw new NotImplementedException(); }
+    }
+
+    public class ApplicationAddInCollection : IEnumerable<ApplicationAddIn>
+    {
+        private readonly Dictionary<string, ApplicationAddIn> _addIns = new Dictionary<string, ApplicationAddIn>();
+        public ApplicationAddIn this[string key] { get { ApplicationAddIn addIn; _addIns.TryGetValue(key, out addIn); return addIn; } }
+        public void Add(string key, ApplicationAddIn addIn) { _addIns[key] = addIn; }
+        public void Remove(string key) { _addIns.Remove(key); }
+        public IEnumerator<ApplicationAddIn> GetEnumerator() { return _addIns.Values.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class ApplicationCommand : ICloneable
+    {
+        protected ApplicationCommand(ApplicationModule module) { Module = module; }
+        public ApplicationModule Module { get; private set; }
+        public IWindow ApplicationWindow { get; set; }
+        /// <summary>The name given by the command's CommandHandler attribute.</summary>
+        public string Name
+        {
+            get
+            {
+                object[] handlers = GetType().GetCustomAttributes(typeof(CommandHandlerAttribute), true);
+                return handlers.Length > 0 ? ((CommandHandlerAttribute)handlers[0]).CommandName : GetType().Name;
+            }
+        }
+        public bool Enabled { get { return IsEnablingPrerequisiteMet; } }
+        /// <summary>Raised when the command's state may have changed; observers follow it.</summary>
+        public event EventHandler StateChanged;
+        public void ValidateState() { if (StateChanged != null) StateChanged(this, EventArgs.Empty); }
+        protected object Result { get; set; }
+        protected virtual bool IsEnablingPrerequisiteMet { get { return true; } }
+        protected virtual ErrorCode ErrorCode { get { return null; } }
+        public virtual object Clone() { return MemberwiseClone(); }
+        protected void CloneProperties(ApplicationCommand target) { target.ApplicationWindow = ApplicationWindow; target.Result = Result; }
+        protected virtual void ExecuteCore(object sender, CommandExecutionEventArgs args) { }
+        public void Execute(object sender) { Execute(sender, new CommandExecutionEventArgs(Name)); }
+        public void Execute(object sender, CommandExecutionEventArgs args)
+        {
+            if (!Enabled) return;
+            ExecuteCore(sender, args);
+        }
+    }
+
+    public class ApplicationCommandCollection : IEnumerable<ApplicationCommand>
+    {
+        private readonly Dictionary<string, ApplicationCommand> _commands = new Dictionary<string, ApplicationCommand>();
+        public ApplicationCommand this[string name] { get { ApplicationCommand command; _commands.TryGetValue(name, out command); return command; } }
+        public void Add(ApplicationCommand command) { _commands[command.Name] = command; }
+        public void ValidateCommandsState() { foreach (ApplicationCommand command in _commands.Values) command.ValidateState(); }
+        public IEnumerator<ApplicationCommand> GetEnumerator() { return _commands.Values.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class ApplicationConsole
+    {
+        public string Identifier { get; set; }
+        public void ActivateModule(ApplicationModule module) { throw new NotImplementedException(); }
+    }
+
+    public class ApplicationModule : IDisposable
+    {
+        protected ApplicationModule(string key, ApplicationAddIn addIn)
+        {
+            Name = key;
+            AddIn = addIn;
+            IsVisible = true;
+            Commands = new ApplicationCommandCollection();
+            MenuItemsCommands = new Dictionary<string, ApplicationCommand>();
+            MenuItemsCommandObservers = new Dictionary<string, CommandObserver>();
+        }
+        public string Name { get; private set; }
+        public ApplicationAddIn AddIn { get; private set; }
+        public bool IsVisible { get; protected set; }
+        public ApplicationCommandCollection Commands { get; private set; }
+        public SecurableOperationCollection SecureableOperations { get; protected set; }
+        public Dictionary<string, ApplicationCommand> MenuItemsCommands { get; private set; }
+        public Dictionary<string, CommandObserver> MenuItemsCommandObservers { get; private set; }
+        public string FormatMenuCommandKey(string consoleIdentifier, string commandName) { return consoleIdentifier + "." + commandName; }
+        public virtual int NameMetadataId { get { return 0; } }
+        public virtual int MenuNameMetadataId { get { return 0; } }
+        /// <summary>What the host calls once the module is added: InitializeCore, then LoadCommands.</summary>
+        public void Initialize() { InitializeCore(); LoadCommands(); }
+        public void Dispose() { DisposeCore(); }
+        protected virtual void InitializeCore() { }
+        protected virtual void LoadCommands() { }
+        protected virtual void DisposeCore() { }
+        public virtual void RegisterSecureableOperations() { }
+        public virtual void AddCommonMenuItems(CommandBarCollection commandBars) { }
+        public virtual IExplorer CreateExplorer(CommandBarCollection commandBars) { throw new NotImplementedException(); }
+        public virtual NavigationBarItem CreateNavigationBarItem() { throw new NotImplementedException(); }
+    }
+
+    public class CommandBarCollection
+    {
+        public object this[CommandBarName name] { get { throw new NotImplementedException(); } }
+        public Form ParentForm { get; set; }
+        public string ConsoleIdentifier { get; set; }
+    }
+
+    public enum CommandBarName { NavigationBar, MainMenu, MenuBar }
+
+    public class CommandExecutionEventArgs : CancelEventArgs
+    {
+        public CommandExecutionEventArgs(string commandName) { CommandName = commandName; }
+        public string CommandName { get; private set; }
+    }
+
+    public class CommandHandlerAttribute : System.Attribute
+    {
+        public CommandHandlerAttribute(string commandName) { CommandName = commandName; }
+        public string CommandName { get; private set; }
+    }
+
+    /// <summary>Keeps the Enabled state of the items joined to a command equal to the command's state.</summary>
+    public class CommandObserver
+    {
+        private readonly List<object> _items = new List<object>();
+
+        public CommandObserver(ApplicationCommand command)
+        {
+            Command = command;
+            command.StateChanged += delegate { Update(); };
+        }
+
+        public ApplicationCommand Command { get; private set; }
+        public IList<object> Items { get { return _items.AsReadOnly(); } }
+
+        public void Add(object observedItem)
+        {
+            if (observedItem == null) return;
+            _items.Add(observedItem);
+            SetEnabled(observedItem, Command.Enabled);
+        }
+
+        public void Remove(object observedItem) { _items.Remove(observedItem); }
+
+        private void Update()
+        {
+            bool enabled = Command.Enabled;
+            foreach (object item in _items) SetEnabled(item, enabled);
+        }
+
+        private static void SetEnabled(object item, bool enabled)
+        {
+            System.Reflection.PropertyInfo property = item.GetType().GetProperty("Enabled");
+            if (property != null && property.CanWrite) property.SetValue(item, enabled, null);
+        }
+    }
+
+    public enum EditableObjectChangeType { Insert, Deleted }
+
+    public class EntityCollection
+    {
+    }
+
+    public class ExplorerEventArgs : System.EventArgs
+    {
+        public IExplorer Explorer { get; set; }
+    }
+
+    public class ExplorerViewCollection
+    {
+    }
+
+    public interface IExplorer
+    {
+        ApplicationModule Module { get; }
+        int HelpContextId { get; }
+    }
+
+    public enum InformationId { DeleteConfirmation }
+
+    public class IntegrationInfo
+    {
+        public ApplicationAddIn HelpDeskAddIn { get; set; }
+        public ApplicationModule InventoryModule { get; set; }
+    }
+
+    public class ItemEventArgs : System.EventArgs
+    {
+    }
+
+    public interface IWindow
+    {
+        Form ParentForm { get; }
+    }
+
+    public class LicensingService
+    {
+        /// <summary>Stand-in for the licence server: it always refuses, whatever the item.</summary>
+        public bool IsItemLicensed(LicenseItemName item) { return false; }
+    }
+
+    public class MainMenuBar
+    {
+        public MenuBarItem this[string key] { get { throw new NotImplementedException(); } }
+    }
+
+    public class MainNavigationBar
+    {
+        public NavigationBarItem this[string moduleName] { get { throw new NotImplementedException(); } }
+        public void AddContainerControl(NavigationBarItem item, Control control) { throw new NotImplementedException(); }
+    }
+
+    public class MenuBarItem
+    {
+        public MenuBarItem this[string key] { get { throw new NotImplementedException(); } }
+        public MenuBarItemCollection Items { get; set; }
+        public object WindowsTag { get; set; }
+        public int MetadataId { get; set; }
+        public bool Visible { get; set; }
+        public Keys ShortcutKeys { get; set; }
+        public object CommandObserver { get; set; }
+        public event EventHandler<ItemEventArgs> Click;
+        public MenuBarItem Add(string key, int metadataId) { throw new NotImplementedException(); }
+        public MenuBarItem Add(string key, int metadataId, Image image) { throw new NotImplementedException(); }
+        public void AddSeparator(string name) { throw new NotImplementedException(); }
+        public void AddSeparator(string name, int position) { throw new NotImplementedException(); }
+        public void Remove(string key) { throw new NotImplementedException(); }
+    }
+
+    public class MenuBarItemCollection
+    {
+        public void Clear() { throw new NotImplementedException(); }
+    }
+
+    public class NavigationBarItem
+    {
+        public NavigationBarItem(ApplicationModule module, Icon icon) { }
+    }
+
+    public class SecurityService
+    {
+        public bool IsAuthorizedForExecution(SecurableOperation operation) { throw new NotImplementedException(); }
+        public void RegisterSecurableOperations(SecurableOperationCollection operations) { throw new NotImplementedException(); }
+        public bool IsAdministrator() { throw new NotImplementedException(); }
+    }
+
+    public class SessionInfo
+    {
+        public int ClientIdentifier { get; set; }
+        public string ClientFullName { get; set; }
+        public string PrincipalName { get; set; }
+    }
+
+    public class TDE
+    {
+        public static bool IsRunning { get; set; }
+        public static string ProductName { get; set; }
+        private static readonly ApplicationAddInCollection _addIns = new ApplicationAddInCollection();
+        private static readonly LicensingService _licensing = new LicensingService();
+        public static ApplicationAddInCollection AddIns { get { return _addIns; } }
+        public static Credentials Credentials { get; set; }
+        public static IExplorer ActiveExplorer { get; set; }
+        public static ApplicationConsole ActiveApplicationConsole { get; set; }
+        public static SessionInfo Session { get; set; }
+        public static SecurityService Security { get; set; }
+        public static LicensingService Licensing { get { return _licensing; } }
+        public static IntegrationInfo Integration { get; set; }
+        public static event EventHandler<TechPreferencesEventArgs> OnTechPreferencesChanged;
+        public static event EventHandler<ExplorerEventArgs> BeforeActiveExplorerChanged;
+        public static bool IsExplorerShowing(IExplorer explorer) { throw new NotImplementedException(); }
+        public static DialogResult ShowDialog(string text, string caption) { throw new NotImplementedException(); }
+        public static DialogResult ShowDialog(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { throw new NotImplementedException(); }
+        public static void ShowErrorDialog(ErrorCode code, params object[] parameters) { throw new NotImplementedException(); }
+    }
+
+    public class TechPreferencesEventArgs : System.EventArgs
+    {
+    }
+
+    public enum WarningId { ConfirmElementDelete }
+
+}

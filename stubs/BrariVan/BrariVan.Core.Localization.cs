@@ -1,0 +1,49 @@
+// Stand-in for the maker's business and data layer (BrariVan.Core.Localization): the members the Dashboard add-in calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+
+namespace BrariVan.Core.Localization
+{
+    public class Help_Desk
+    {
+        public const int ModulesNameLabelKeyID = 1001;
+    }
+
+    public interface ILocalizer
+    {
+        string this[int metadataId] { get; }
+        string GetLabelLocalized(int metadataId);
+        string GetLabelLocalized(int metadataId, string defaultText);
+    }
+
+    public class LK
+    {
+        public const int STRTITLE_VIEWS_MANAGE = 1002;
+        public const int STRTITLE_VIEWS_SAVE_CURRENT = 1003;
+        public const int STRTITLE_VIEWS_SAVE_CURRENT_AS = 1004;
+        public const int STRTITLE_VIEWS_ABANDON_CHANGES = 1005;
+        public const int STRBTN_REFRESH = 1006;
+        public const int STRTITLE_VIEWS_SYSTEM_DEFAULT = 1007;
+        public const int STRTITLE_VIEWS_PUBLIC = 1008;
+        public const int STRNAME_POINT_IN_TIME_DATA_TYPE_NAME_LOCAL_KEY = 1009;
+        public const int STRNAME_TRENDEDVALUES_DATA_TYPE_NAME_LOCAL_KEY = 1010;
+        public const int STRBOMCVTABCURRENTVIEW = 1011;
+    }
+
+    public class Localization
+    {
+        public static ILocalizer GetDefaultLocalizer() { throw new NotImplementedException(); }
+    }
+
+    public enum LocalizerDataType { AGN }
+
+}

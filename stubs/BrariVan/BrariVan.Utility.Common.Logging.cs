@@ -1,0 +1,21 @@
+// Stand-in for the maker's business and data layer (BrariVan.Utility.Common.Logging): the members the Dashboard add-in calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+
+namespace BrariVan.Utility.Common.Logging
+{
+    public class Log
+    {
+        public static void Error(string message) { throw new NotImplementedException(); }
+    }
+
+}

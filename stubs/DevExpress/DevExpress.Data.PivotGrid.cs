@@ -1,0 +1,18 @@
+// Stand-in for DevExpress (DevExpress.Data.PivotGrid), which no registry here serves: the members the Dashboard add-in calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+
+namespace DevExpress.Data.PivotGrid
+{
+    public enum PivotSummaryType { Sum, Average, Custom }
+
+}

@@ -1,0 +1,25 @@
+// Stand-in for DevExpress (DevExpress.XtraPivotGrid.ViewInfo), which no registry here serves: the members the Dashboard add-in calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+
+namespace DevExpress.XtraPivotGrid.ViewInfo
+{
+    public interface IViewInfoControl
+    {
+    }
+
+    public class PivotGridViewInfo
+    {
+        public Point FocusedCell { get; set; }
+    }
+
+}
