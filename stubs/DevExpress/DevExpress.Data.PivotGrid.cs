@@ -1,18 +1,6 @@
 // Stand-in for DevExpress (DevExpress.Data.PivotGrid), which no registry here serves: the members the Dashboard add-in calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
-
 namespace DevExpress.Data.PivotGrid
 {
-    public enum PivotSummaryType { Sum, Average, Custom }
-
+    /// <summary>How a data field summarizes the source rows of a cell; Custom asks the CustomSummary event.</summary>
+    public enum PivotSummaryType { Count, Sum, Average, Custom }
 }

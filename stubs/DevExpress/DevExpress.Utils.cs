@@ -28,17 +28,38 @@ namespace DevExpress.Utils
 
     public class FormatInfo
     {
+        [DevExpress.Utils.Serializing.XtraSerializableProperty]
         public FormatType FormatType { get; set; }
+        [DevExpress.Utils.Serializing.XtraSerializableProperty]
         public string FormatString { get; set; }
+
+        /// <summary>The value as text: formatted with FormatString when FormatType says so, else its plain text.</summary>
+        public string GetDisplayText(object value)
+        {
+            if (value == null || value is DBNull) return "";
+            IFormattable formattable = value as IFormattable;
+            if (formattable != null && FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString))
+            {
+                bool numeric = value is decimal || value is double || value is float || value is int || value is long || value is short || value is byte;
+                if ((FormatType == FormatType.Numeric && numeric) || (FormatType == FormatType.DateTime && value is DateTime))
+                    return formattable.ToString(FormatString, null);
+                if (FormatType == FormatType.Custom)
+                    return string.Format("{0:" + FormatString + "}", value);
+            }
+            if (value is decimal || value is double || value is float) return ((IFormattable)value).ToString("#,0.##", null);
+            return value.ToString();
+        }
     }
 
-    public enum FormatType { Numeric }
+    public enum FormatType { None, Numeric, DateTime, Custom }
 
     public enum HorzAlignment { Near }
 
     public class OptionsLayoutBase
     {
-        public static OptionsLayoutBase FullLayout { get; set; }
+        private static readonly OptionsLayoutBase _fullLayout = new OptionsLayoutBase();
+        /// <summary>The options that store the whole layout.</summary>
+        public static OptionsLayoutBase FullLayout { get { return _fullLayout; } }
     }
 
     public class TextOptions
