@@ -85,9 +85,15 @@ namespace DevExpress.Utils.Serializing
             if (obj == null || properties == null) return;
             foreach (XtraPropertyInfo info in properties)
             {
-                PropertyInfo pi = obj.GetType().GetProperty(info.Name, BindingFlags.Public | BindingFlags.Instance);
-                XtraSerializablePropertyAttribute attr = pi == null ? null : GetAttribute(pi);
-                if (attr == null) continue;
+                PropertyInfo pi = null;
+                XtraSerializablePropertyAttribute attr = null;
+                foreach (PropertyInfo candidate in obj.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (candidate.Name != info.Name) continue;
+                    attr = GetAttribute(candidate);
+                    if (attr != null) { pi = candidate; break; }
+                }
+                if (pi == null) continue;
                 if (attr.Visibility == XtraSerializationVisibility.Content)
                 {
                     SetProperties(pi.GetValue(obj, null), info.ChildProperties);

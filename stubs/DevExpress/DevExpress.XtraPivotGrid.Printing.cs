@@ -30,9 +30,9 @@ namespace DevExpress.XtraPivotGrid
             viewer.BackColor = SystemColors.AppWorkspace;
             PictureBox page = new PictureBox();
             page.Image = _image;
-            page.SizeMode = PictureBoxSizeMode.AutoSize;
+            page.SizeMode = PictureBoxSizeMode.CenterImage;
             page.BackColor = Color.White;
-            page.Padding = new Padding(30);
+            page.Size = new Size(_image.Width + 60, _image.Height + 60);
             page.Location = new Point(20, 20);
             page.BorderStyle = BorderStyle.FixedSingle;
             viewer.Controls.Add(page);
