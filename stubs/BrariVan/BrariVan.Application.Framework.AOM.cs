@@ -14,6 +14,7 @@ using BrariVan.Application.TechnicianClient.AddIn.HelpDesk;
 using BrariVan.Business.Core.Localization;
 using BrariVan.Core.Configuration;
 using BrariVan.Core.Credential;
+using BrariVan.Core.DataAccess;
 using BrariVan.Core.Licensing;
 using BrariVan.Core.Security;
 using BrariVan.Framework.ErrorHandling;
@@ -57,7 +58,7 @@ namespace BrariVan.Application.Framework.AOM
             get
             {
                 if (_configuration == null)
-                    _configuration = ConfigurationSection.Load(Path.ChangeExtension(GetType().Assembly.Location, ".settings.xml"));
+                    _configuration = ConfigurationSection.Load(Path.ChangeExtension(new Uri(GetType().Assembly.CodeBase).LocalPath, ".settings.xml"));
                 return _configuration;
             }
         }
@@ -294,18 +295,67 @@ namespace BrariVan.Application.Framework.AOM
         public NavigationBarItem(ApplicationModule module, Icon icon) { }
     }
 
+    /// <summary>What the signed-in technician may do: administrators everything, others what technician_permission grants.</summary>
     public class SecurityService
     {
-        public bool IsAuthorizedForExecution(SecurableOperation operation) { throw new NotImplementedException(); }
-        public void RegisterSecurableOperations(SecurableOperationCollection operations) { throw new NotImplementedException(); }
-        public bool IsAdministrator() { throw new NotImplementedException(); }
+        private readonly int _technicianId;
+        private readonly bool _isAdministrator;
+        private readonly SecurableOperationCollection _registered = new SecurableOperationCollection();
+
+        public SecurityService(int technicianId, bool isAdministrator)
+        {
+            _technicianId = technicianId;
+            _isAdministrator = isAdministrator;
+        }
+
+        /// <summary>The operations the modules registered.</summary>
+        public SecurableOperationCollection RegisteredOperations { get { return _registered; } }
+
+        public bool IsAuthorizedForExecution(SecurableOperation operation)
+        {
+            if (_isAdministrator)
+            {
+                return true;
+            }
+            using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
+            {
+                return Convert.ToInt32(session.Scalar(
+                    "SELECT COUNT(*) FROM technician_permission WHERE technician_id = @p0 AND domain = @p1 AND permission = @p2",
+                    _technicianId, operation.Domain, operation.Permission)) > 0;
+            }
+        }
+
+        public void RegisterSecurableOperations(SecurableOperationCollection operations)
+        {
+            if (operations == null)
+            {
+                return;
+            }
+            foreach (SecurableOperation operation in operations)
+            {
+                if (!_registered.Contains(operation))
+                {
+                    _registered.Add(operation);
+                }
+            }
+        }
+
+        public bool IsAdministrator() { return _isAdministrator; }
     }
 
+    /// <summary>The signed-in technician.</summary>
     public class SessionInfo
     {
-        public int ClientIdentifier { get; set; }
-        public string ClientFullName { get; set; }
-        public string PrincipalName { get; set; }
+        public SessionInfo(int clientIdentifier, string clientFullName, string principalName)
+        {
+            ClientIdentifier = clientIdentifier;
+            ClientFullName = clientFullName;
+            PrincipalName = principalName;
+        }
+
+        public int ClientIdentifier { get; private set; }
+        public string ClientFullName { get; private set; }
+        public string PrincipalName { get; private set; }
     }
 
     public class TDE
@@ -315,11 +365,42 @@ namespace BrariVan.Application.Framework.AOM
         private static readonly ApplicationAddInCollection _addIns = new ApplicationAddInCollection();
         private static readonly LicensingService _licensing = new LicensingService();
         public static ApplicationAddInCollection AddIns { get { return _addIns; } }
-        public static Credentials Credentials { get; set; }
+        public static Credentials Credentials { get; private set; }
         public static IExplorer ActiveExplorer { get; set; }
         public static ApplicationConsole ActiveApplicationConsole { get; set; }
-        public static SessionInfo Session { get; set; }
-        public static SecurityService Security { get; set; }
+        public static SessionInfo Session { get; private set; }
+        public static SecurityService Security { get; private set; }
+
+        /// <summary>Signs in the sample database's first administrator (what the program does at start).</summary>
+        public static void SignIn()
+        {
+            SignIn(null);
+        }
+
+        /// <summary>
+        /// Signs in a technician of the database by principal name (null: the first administrator): sets
+        /// Credentials, Session and Security from the technician table.
+        /// </summary>
+        public static void SignIn(string principalName)
+        {
+            DataTable technician;
+            using (DBSession session = DBSession.OpenNew(null).Connect())
+            {
+                technician = principalName == null
+                    ? session.Query("SELECT * FROM technician WHERE is_administrator = 1 ORDER BY id LIMIT 1")
+                    : session.Query("SELECT * FROM technician WHERE principal_name = @p0", principalName);
+            }
+            if (technician.Rows.Count == 0)
+            {
+                throw new ArgumentException("No technician signs in as '" + principalName + "'.", "principalName");
+            }
+            DataRow row = technician.Rows[0];
+            int id = Convert.ToInt32(row["id"]);
+            string principal = Convert.ToString(row["principal_name"]);
+            Credentials = new Credentials(id, principal);
+            Session = new SessionInfo(id, Convert.ToString(row["full_name"]), principal);
+            Security = new SecurityService(id, Convert.ToInt32(row["is_administrator"]) != 0);
+        }
         public static LicensingService Licensing { get { return _licensing; } }
         public static IntegrationInfo Integration { get; set; }
         public static event EventHandler<TechPreferencesEventArgs> OnTechPreferencesChanged;

@@ -1,19 +1,10 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.BOM.Administration): the members the Dashboard add-in calls.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
-using BrariVan.Business.Administration;
 
 namespace BrariVan.Core.BOM.Administration
 {
+    /// <summary>An announcement shown on the home page until it expires. Id 0: not saved yet.</summary>
     public class Announcement
     {
         public int Id { get; set; }
@@ -21,6 +12,8 @@ namespace BrariVan.Core.BOM.Administration
         public DateTime CreatedDate { get; set; }
         public TechnicianInfo CreatedBy { get; set; }
         public DateTime ExpirationDate { get; set; }
+        /// <summary>Whether self-service users see it too.</summary>
+        public bool VisibilityMask { get; set; }
     }
 
     public class AnnouncementCollection : List<Announcement>
@@ -29,7 +22,12 @@ namespace BrariVan.Core.BOM.Administration
 
     public class TechnicianInfo
     {
+        public int Id { get; set; }
+        /// <summary>The technician's full name.</summary>
         public string Name { get; set; }
+        public string PrincipalName { get; set; }
+        public string Email { get; set; }
+        public bool IsAdministrator { get; set; }
     }
 
 }

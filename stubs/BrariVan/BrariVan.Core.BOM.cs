@@ -1,26 +1,19 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.BOM): the members the Dashboard add-in calls.
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 
 namespace BrariVan.Core.BOM
 {
+    /// <summary>A field of a view definition, named by its column.</summary>
     public class FieldObject
     {
-        public FieldObject(string fieldName) { }
+        public FieldObject(string fieldName) { FieldName = fieldName; }
+
+        public string FieldName { get; private set; }
     }
 
-    public class IdCollection
+    /// <summary>Record ids, e.g. the keys of the rows to drill across to.</summary>
+    public class IdCollection : List<int>
     {
-        public void Add(int id) { throw new NotImplementedException(); }
     }
 
 }

@@ -1,20 +1,17 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.Credential): the members the Dashboard add-in calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
-
 namespace BrariVan.Core.Credential
 {
+    /// <summary>Who opens database sessions: the signed-in technician (see TDE.SignIn).</summary>
     public class Credentials
     {
+        public Credentials(int technicianId, string principalName)
+        {
+            TechnicianId = technicianId;
+            PrincipalName = principalName;
+        }
+
+        public int TechnicianId { get; private set; }
+        public string PrincipalName { get; private set; }
     }
 
 }

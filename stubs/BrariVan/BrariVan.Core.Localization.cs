@@ -1,15 +1,5 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.Localization): the members the Dashboard add-in calls.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
+using BrariVan.Business.Core.Localization;
 
 namespace BrariVan.Core.Localization
 {
@@ -18,6 +8,7 @@ namespace BrariVan.Core.Localization
         public const int ModulesNameLabelKeyID = 1001;
     }
 
+    /// <summary>Texts by metadata id (the label table of the database).</summary>
     public interface ILocalizer
     {
         string this[int metadataId] { get; }
@@ -41,9 +32,15 @@ namespace BrariVan.Core.Localization
 
     public class Localization
     {
-        public static ILocalizer GetDefaultLocalizer() { throw new NotImplementedException(); }
+        private static readonly LocalizationManager DefaultLocalizer = new LocalizationManager();
+
+        public static ILocalizer GetDefaultLocalizer()
+        {
+            return DefaultLocalizer;
+        }
     }
 
-    public enum LocalizerDataType { AGN }
+    /// <summary>The kind of a localized text: labels, and the AGN texts (phrases put together at run time).</summary>
+    public enum LocalizerDataType { Label, AGN }
 
 }

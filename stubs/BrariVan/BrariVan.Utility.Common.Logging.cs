@@ -1,21 +1,15 @@
 // Stand-in for the maker's business and data layer (BrariVan.Utility.Common.Logging): the members the Dashboard add-in calls.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 
 namespace BrariVan.Utility.Common.Logging
 {
+    /// <summary>The application log: standard error.</summary>
     public class Log
     {
-        public static void Error(string message) { throw new NotImplementedException(); }
+        public static void Error(string message)
+        {
+            Console.Error.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " ERROR " + message);
+        }
     }
 
 }
