@@ -189,6 +189,20 @@ namespace BrariVan.Application.Framework.WinForms
 
     public class BrariVanPanel : UserControl
     {
+        /// <summary>A plain site, so that settings classes (ApplicationSettingsBase(owner, key)) can ask the panel for services under Mono.</summary>
+        public BrariVanPanel() { Site = new PanelSite(this); }
+
+        private sealed class PanelSite : ISite
+        {
+            private readonly IComponent _component;
+            public PanelSite(IComponent component) { _component = component; }
+            public IComponent Component { get { return _component; } }
+            public IContainer Container { get { return null; } }
+            public bool DesignMode { get { return false; } }
+            public string Name { get; set; }
+            public object GetService(Type serviceType) { return null; }
+        }
+
         public MetadataIdCollection MetadataIds { get; set; }
         public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
         protected void SetMetadataId(object component, int metadataId) { throw new NotImplementedException(); }
@@ -205,7 +219,7 @@ namespace BrariVan.Application.Framework.WinForms
         public BrariVanSearchToolStripPanel(string settingsKey) { }
     }
 
-    public class BrariVanSettingsProvider
+    public class BrariVanSettingsProvider : System.Configuration.LocalFileSettingsProvider
     {
     }
 
