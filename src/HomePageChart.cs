@@ -3,7 +3,11 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
 using BrariVan.Application.Framework.WinForms;
+using BrariVan.Core.BOM.Common;
 
 #endregion
 
@@ -14,49 +18,207 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
     /// </summary>
     public class HomePageChart : BrariVanPanel, IPersistComponentSettings
     {
+        private readonly ComboBox _chartViewComboBox;
+        private readonly BrariVanChartControl _chartControl;
+        private HomePageChartSettings _settings;
+        private string _activeView;
+
+        /// <summary>
+        /// Creates a home page chart.
+        /// </summary>
         public HomePageChart() : this(false)
         {
         }
 
+        /// <summary>
+        /// Creates a home page chart; a temporary one holds no controls and only serves to read the charts' settings.
+        /// </summary>
+        /// <param name="isTemporary">Whether the chart only serves to read settings.</param>
         public HomePageChart(bool isTemporary)
         {
+            if (isTemporary)
+            {
+                return;
+            }
+            _chartControl = new BrariVanChartControl(true);
+            _chartControl.Dock = DockStyle.Fill;
+            _chartViewComboBox = new ComboBox();
+            _chartViewComboBox.Dock = DockStyle.Top;
+            _chartViewComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            _chartViewComboBox.DropDown += chartViewComboBox_DropDown;
+            _chartViewComboBox.SelectionChangeCommitted += chartViewComboBox_SelectionChangeCommitted;
+            Controls.Add(_chartControl);
+            Controls.Add(_chartViewComboBox);
         }
 
+        /// <summary>
+        /// Gets or sets the key under which the chart keeps its user settings.
+        /// </summary>
         public string UserSettingsKey { get; set; }
 
-        public DataTable PreloadedData { get; set; }
+        /// <summary>
+        /// Sets the data the chart shows before its first refresh.
+        /// </summary>
+        public DataTable PreloadedData
+        {
+            set
+            {
+                if (value != null)
+                {
+                    RefreshData(value);
+                }
+            }
+        }
 
-        public string ActiveView { get; set; }
+        /// <summary>
+        /// Gets or sets the chart view shown, by its object name (module, type, name and render type).
+        /// </summary>
+        public string ActiveView
+        {
+            get { return _activeView; }
+            set
+            {
+                GridView chartView = FindChartView(value);
+                if (chartView == null)
+                {
+                    return;
+                }
+                _activeView = value;
+                LoadChartView(chartView);
+            }
+        }
 
-        public BrariVanChartControl ChartControl { get; private set; }
+        /// <summary>
+        /// Gets the chart control.
+        /// </summary>
+        public BrariVanChartControl ChartControl
+        {
+            get { return _chartControl; }
+        }
+
+        /// <summary>
+        /// Re-queries the chart view's data.
+        /// </summary>
+        public void RefreshData()
+        {
+            _chartControl.RefreshData(false);
+        }
+
+        /// <summary>
+        /// Shows the given data.
+        /// </summary>
+        /// <param name="data">The rows of the chart view's query.</param>
+        public void RefreshData(DataTable data)
+        {
+            _chartControl.RefreshData(data);
+            _chartControl.ResyncChart();
+        }
+
+        #region IPersistComponentSettings Members
 
         public bool SaveSettings { get; set; }
 
-        public string SettingsKey { get; set; }
-
-        public void RefreshData()
+        public string SettingsKey
         {
-            throw new NotImplementedException();
-        }
-
-        public void RefreshData(DataTable data)
-        {
-            throw new NotImplementedException();
+            get { return UserSettingsKey; }
+            set { UserSettingsKey = value; }
         }
 
         public void LoadComponentSettings()
         {
-            throw new NotImplementedException();
+            _settings = new HomePageChartSettings(this, UserSettingsKey);
+            _chartControl.ShowTitle = _settings.ShowTitle;
+            _chartControl.ShowLegend = _settings.ShowLegend;
+            _chartControl.ShowXLabel = _settings.ShowXLabel;
+            _chartControl.ShowYLabel = _settings.ShowYLabel;
+            _chartControl.Rotated = _settings.Rotated;
         }
 
         public void SaveComponentSettings()
         {
-            throw new NotImplementedException();
+            if (_settings == null)
+            {
+                return;
+            }
+            _settings.ActiveView = _activeView;
+            _settings.ActiveQuery = _chartControl.ActiveQuery;
+            _settings.ActiveTable = _chartControl.TableName;
+            _settings.ActiveTimeDimension = _chartControl.TimeDimension;
+            _settings.ActiveTimeSlice = _chartControl.TimeSlice;
+            _settings.ShowTitle = _chartControl.ShowTitle;
+            _settings.ShowLegend = _chartControl.ShowLegend;
+            _settings.ShowXLabel = _chartControl.ShowXLabel;
+            _settings.ShowYLabel = _chartControl.ShowYLabel;
+            _settings.Rotated = _chartControl.Rotated;
+            _settings.Save();
         }
 
         public void ResetComponentSettings()
         {
-            throw new NotImplementedException();
+            if (_settings != null)
+            {
+                _settings.Reset();
+            }
+        }
+
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _chartControl != null)
+            {
+                SaveComponentSettings();
+            }
+            base.Dispose(disposing);
+        }
+
+        private static string GetChartViewName(GridView chartView)
+        {
+            return chartView.Module + chartView.Type + chartView.Name + chartView.RenderType;
+        }
+
+        private static GridView FindChartView(string name)
+        {
+            foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
+            {
+                if (GetChartViewName(chartView) == name)
+                {
+                    return chartView;
+                }
+            }
+            return null;
+        }
+
+        private void LoadChartView(GridView chartView)
+        {
+            _chartControl.TableName = chartView.TableName;
+            _chartControl.DisplayText = chartView.Name;
+            using (MemoryStream layout = new MemoryStream(Encoding.UTF8.GetBytes(chartView.Layout ?? string.Empty)))
+            {
+                _chartControl.CloneView(layout);
+            }
+            _chartViewComboBox.Items.Clear();
+            _chartViewComboBox.Items.Add(chartView.Name);
+            _chartViewComboBox.SelectedIndex = 0;
+        }
+
+        private void chartViewComboBox_DropDown(object sender, EventArgs e)
+        {
+            string selected = (string)_chartViewComboBox.SelectedItem;
+            _chartViewComboBox.Items.Clear();
+            foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
+            {
+                _chartViewComboBox.Items.Add(chartView.Name);
+            }
+            _chartViewComboBox.SelectedItem = selected;
+        }
+
+        private void chartViewComboBox_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            GridView chartView = DashboardAddIn.Instance.HomePageModule.Charts[_chartViewComboBox.SelectedIndex];
+            ActiveView = GetChartViewName(chartView);
+            _chartControl.RefreshData(true);
+            SaveComponentSettings();
         }
     }
 }
