@@ -20,6 +20,10 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         public HomePageChart(bool isTemporary)
         {
+            if (!isTemporary)
+            {
+                ChartControl = new BrariVanChartControl(true);
+            }
         }
 
         public string UserSettingsKey { get; set; }
@@ -34,29 +38,25 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         public string SettingsKey { get; set; }
 
+        // Until the home page chart is written, the chart stays empty: these do nothing.
         public void RefreshData()
         {
-            throw new NotImplementedException();
         }
 
         public void RefreshData(DataTable data)
         {
-            throw new NotImplementedException();
         }
 
         public void LoadComponentSettings()
         {
-            throw new NotImplementedException();
         }
 
         public void SaveComponentSettings()
         {
-            throw new NotImplementedException();
         }
 
         public void ResetComponentSettings()
         {
-            throw new NotImplementedException();
         }
     }
 }

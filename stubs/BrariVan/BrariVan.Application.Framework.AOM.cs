@@ -23,6 +23,7 @@ namespace BrariVan.Application.Framework.AOM
     public class AddInErrorCode : ErrorCode
     {
         private AddInErrorCode(string code) : base(code) { }
+        [DefaultErrorMessage("The {0} module is not initialized.")]
         public static readonly AddInErrorCode ModuleNotInitialized = new AddInErrorCode("ModuleNotInitialized");
     }
 
@@ -40,8 +41,13 @@ namespace BrariVan.Application.Framework.AOM
         protected virtual void DisposeCore() { }
         protected ApplicationModule AddModule(ApplicationModule module) { _modules.Add(module); return module; }
 
+        private bool _disposed;
+
+        /// <summary>Disposes the modules, then the add-in itself (DisposeCore); once.</summary>
         public void Dispose()
         {
+            if (_disposed) return;
+            _disposed = true;
             foreach (ApplicationModule module in _modules) module.Dispose();
             DisposeCore();
         }
@@ -61,7 +67,16 @@ namespace BrariVan.Application.Framework.AOM
                 return _configuration;
             }
         }
-        public DialogResult ShowDialog(WarningId warning, InformationId information, MessageBoxButtons buttons, MessageBoxIcon icon, params object[] args) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Asks the user: the warning's text, then the information's text, both with the arguments in their places,
+        /// in a message box (or answered through <see cref="TDE.AnswerDialogs"/>).
+        /// </summary>
+        public DialogResult ShowDialog(WarningId warning, InformationId information, MessageBoxButtons buttons, MessageBoxIcon icon, params object[] args)
+        {
+            string text = TDE.FormatText(TDE.GetMessage(warning), args) + Environment.NewLine + Environment.NewLine
+                + TDE.FormatText(TDE.GetMessage(information), args);
+            return TDE.ShowDialog(text, TDE.ProductName, buttons, icon);
+        }
     }
 
     public class ApplicationAddInCollection : IEnumerable<ApplicationAddIn>
@@ -98,11 +113,39 @@ namespace BrariVan.Application.Framework.AOM
         public virtual object Clone() { return MemberwiseClone(); }
         protected void CloneProperties(ApplicationCommand target) { target.ApplicationWindow = ApplicationWindow; target.Result = Result; }
         protected virtual void ExecuteCore(object sender, CommandExecutionEventArgs args) { }
+        /// <summary>Raised before the command runs; a handler may cancel it (args.Cancel).</summary>
+        public event EventHandler<CommandExecutionEventArgs> Executing;
+
         public void Execute(object sender) { Execute(sender, new CommandExecutionEventArgs(Name)); }
+
+        /// <summary>
+        /// Runs the command when it is enabled. An exception from the command is shown as its ErrorCode's error
+        /// dialog, as the host does; a command without an ErrorCode lets it through.
+        /// </summary>
         public void Execute(object sender, CommandExecutionEventArgs args)
         {
             if (!Enabled) return;
-            ExecuteCore(sender, args);
+            EventHandler<CommandExecutionEventArgs> executing = Executing;
+            if (executing != null)
+            {
+                executing(this, args);
+                if (args.Cancel) return;
+            }
+            ErrorCode errorCode = ErrorCode;
+            if (errorCode == null)
+            {
+                ExecuteCore(sender, args);
+                return;
+            }
+            try
+            {
+                ExecuteCore(sender, args);
+            }
+            catch (Exception exception)
+            {
+                args.Cancel = true;
+                TDE.ShowErrorDialog(errorCode, exception);
+            }
         }
     }
 
@@ -114,12 +157,6 @@ namespace BrariVan.Application.Framework.AOM
         public void ValidateCommandsState() { foreach (ApplicationCommand command in _commands.Values) command.ValidateState(); }
         public IEnumerator<ApplicationCommand> GetEnumerator() { return _commands.Values.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-    }
-
-    public class ApplicationConsole
-    {
-        public string Identifier { get; set; }
-        public void ActivateModule(ApplicationModule module) { throw new NotImplementedException(); }
     }
 
     public class ApplicationModule : IDisposable
@@ -151,18 +188,14 @@ namespace BrariVan.Application.Framework.AOM
         protected virtual void DisposeCore() { }
         public virtual void RegisterSecureableOperations() { }
         public virtual void AddCommonMenuItems(CommandBarCollection commandBars) { }
-        public virtual IExplorer CreateExplorer(CommandBarCollection commandBars) { throw new NotImplementedException(); }
-        public virtual NavigationBarItem CreateNavigationBarItem() { throw new NotImplementedException(); }
+        /// <summary>The module's explorer; none (null) for a module that has no window of its own.</summary>
+        public virtual IExplorer CreateExplorer(CommandBarCollection commandBars) { return null; }
+        /// <summary>The module's button on the navigation bar; none (null) for a module without an explorer.</summary>
+        public virtual NavigationBarItem CreateNavigationBarItem() { return null; }
     }
 
-    public class CommandBarCollection
-    {
-        public object this[CommandBarName name] { get { throw new NotImplementedException(); } }
-        public Form ParentForm { get; set; }
-        public string ConsoleIdentifier { get; set; }
-    }
-
-    public enum CommandBarName { NavigationBar, MainMenu, MenuBar }
+    /// <summary>The main window's command bars; MainMenu and MenuBar both name its main menu bar.</summary>
+    public enum CommandBarName { NavigationBar, MainMenu, MenuBar, ToolBar }
 
     public class CommandExecutionEventArgs : CancelEventArgs
     {
@@ -220,6 +253,8 @@ namespace BrariVan.Application.Framework.AOM
 
     public class ExplorerEventArgs : System.EventArgs
     {
+        public ExplorerEventArgs() { }
+        public ExplorerEventArgs(IExplorer explorer) { Explorer = explorer; }
         public IExplorer Explorer { get; set; }
     }
 
@@ -227,13 +262,27 @@ namespace BrariVan.Application.Framework.AOM
     {
     }
 
-    public interface IExplorer
+    /// <summary>A module's window in the main window: its navigation-bar panel and its browse control.</summary>
+    public interface IExplorer : IDisposable
     {
         ApplicationModule Module { get; }
         int HelpContextId { get; }
+        UserControl NavigationBarPanel { get; }
+        UserControl BrowseControl { get; }
+        bool IsActive { get; }
+        /// <summary>Called once, after the explorer is created.</summary>
+        void Initialize();
+        /// <summary>Called each time the explorer becomes the active one.</summary>
+        void Activate();
+        /// <summary>Called when another explorer becomes active or the window closes.</summary>
+        void Deactivate();
     }
 
-    public enum InformationId { DeleteConfirmation }
+    public enum InformationId
+    {
+        [Description("Once deleted, the {0} cannot be restored.")]
+        DeleteConfirmation
+    }
 
     public class IntegrationInfo
     {
@@ -243,6 +292,10 @@ namespace BrariVan.Application.Framework.AOM
 
     public class ItemEventArgs : System.EventArgs
     {
+        public ItemEventArgs() { }
+        public ItemEventArgs(object item) { Item = item; }
+        /// <summary>The menu or navigation item that was clicked.</summary>
+        public object Item { get; private set; }
     }
 
     public interface IWindow
@@ -254,44 +307,6 @@ namespace BrariVan.Application.Framework.AOM
     {
         /// <summary>Stand-in for the licence server: it always refuses, whatever the item.</summary>
         public bool IsItemLicensed(LicenseItemName item) { return false; }
-    }
-
-    public class MainMenuBar
-    {
-        public MenuBarItem this[string key] { get { throw new NotImplementedException(); } }
-    }
-
-    public class MainNavigationBar
-    {
-        public NavigationBarItem this[string moduleName] { get { throw new NotImplementedException(); } }
-        public void AddContainerControl(NavigationBarItem item, Control control) { throw new NotImplementedException(); }
-    }
-
-    public class MenuBarItem
-    {
-        public MenuBarItem this[string key] { get { throw new NotImplementedException(); } }
-        public MenuBarItemCollection Items { get; set; }
-        public object WindowsTag { get; set; }
-        public int MetadataId { get; set; }
-        public bool Visible { get; set; }
-        public Keys ShortcutKeys { get; set; }
-        public object CommandObserver { get; set; }
-        public event EventHandler<ItemEventArgs> Click;
-        public MenuBarItem Add(string key, int metadataId) { throw new NotImplementedException(); }
-        public MenuBarItem Add(string key, int metadataId, Image image) { throw new NotImplementedException(); }
-        public void AddSeparator(string name) { throw new NotImplementedException(); }
-        public void AddSeparator(string name, int position) { throw new NotImplementedException(); }
-        public void Remove(string key) { throw new NotImplementedException(); }
-    }
-
-    public class MenuBarItemCollection
-    {
-        public void Clear() { throw new NotImplementedException(); }
-    }
-
-    public class NavigationBarItem
-    {
-        public NavigationBarItem(ApplicationModule module, Icon icon) { }
     }
 
     public class SecurityService
@@ -308,7 +323,7 @@ namespace BrariVan.Application.Framework.AOM
         public string PrincipalName { get; set; }
     }
 
-    public class TDE
+    public partial class TDE
     {
         public static bool IsRunning { get; set; }
         public static string ProductName { get; set; }
@@ -324,16 +339,20 @@ namespace BrariVan.Application.Framework.AOM
         public static IntegrationInfo Integration { get; set; }
         public static event EventHandler<TechPreferencesEventArgs> OnTechPreferencesChanged;
         public static event EventHandler<ExplorerEventArgs> BeforeActiveExplorerChanged;
-        public static bool IsExplorerShowing(IExplorer explorer) { throw new NotImplementedException(); }
-        public static DialogResult ShowDialog(string text, string caption) { throw new NotImplementedException(); }
-        public static DialogResult ShowDialog(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { throw new NotImplementedException(); }
-        public static void ShowErrorDialog(ErrorCode code, params object[] parameters) { throw new NotImplementedException(); }
+        public static bool IsExplorerShowing(IExplorer explorer) { return IsShowing(explorer); }
+        public static DialogResult ShowDialog(string text, string caption) { return ShowDialog(text, caption, MessageBoxButtons.OK, MessageBoxIcon.None); }
+        public static DialogResult ShowDialog(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return Ask(text, caption, buttons, icon); }
+        public static void ShowErrorDialog(ErrorCode code, params object[] parameters) { Ask(ErrorCode.FormatMessage(code, parameters), ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); }
     }
 
     public class TechPreferencesEventArgs : System.EventArgs
     {
     }
 
-    public enum WarningId { ConfirmElementDelete }
+    public enum WarningId
+    {
+        [Description("Do you really want to delete this {0}?")]
+        ConfirmElementDelete
+    }
 
 }

@@ -32,44 +32,8 @@ namespace BrariVan.Application.Framework.WinForms
 
     public enum BeakPosition { Bottom }
 
-    public class BrariVanApplicationExplorer : IExplorer, IWindow
-    {
-        protected BrariVanApplicationExplorer(ApplicationModule module, CommandBarCollection commandBars) { }
-        protected ToolbarManager _toolbarManager;
-        public ApplicationModule Module { get; set; }
-        public CommandBarCollection CommandBars { get; set; }
-        public int HelpContextId { get; set; }
-        public NavigationBarItem NavigationBarItem { get; set; }
-        public BrariVanForm Form { get; set; }
-        public Form ParentForm { get; set; }
-        public ApplicationCommandCollection ExplorerCommands { get; set; }
-        public Dictionary<string, CommandObserver> ExplorerCommandObservers { get; set; }
-        public virtual UserControl NavigationBarPanel { get; set; }
-        public virtual UserControl BrowseControl { get; set; }
-        public virtual object BrowseGrid { get; set; }
-        public virtual EntityCollection Entities { get; set; }
-        public virtual EntityCollection SelectedEntities { get; set; }
-        public virtual ExplorerViewCollection Views { get; set; }
-        protected virtual void InitializeCore() { }
-        protected virtual void ActivateCore() { }
-        protected virtual void DeactivateCore() { }
-        protected virtual void CloseCore() { }
-        protected virtual void DisposeCore() { }
-        protected void RegisterMenuItem(MenuBarItem menu, string key, int metadataId, Image image, string commandName, EventHandler<ItemEventArgs> handler, Keys shortcutKeys, int position) { throw new NotImplementedException(); }
-        protected void UnRegisterMenuItem(MenuBarItem menu, string key, string commandName, EventHandler<ItemEventArgs> handler) { throw new NotImplementedException(); }
-        public void ExecuteCommand(string commandName) { throw new NotImplementedException(); }
-        public void OnHelp(object sender, EventArgs e) { throw new NotImplementedException(); }
-        public void Dispose() { throw new NotImplementedException(); }
-    }
-
     public class BrariVanCheckBox : CheckBox
     {
-    }
-
-    public class BrariVanContextMenuStrip : ContextMenuStrip
-    {
-        public BrariVanContextMenuStrip(IContainer container) { }
-        public MetadataIdCollection MetadataIds { get; set; }
     }
 
     public class BrariVanDialog : BrariVanForm
@@ -84,16 +48,6 @@ namespace BrariVan.Application.Framework.WinForms
         protected void CancelAndClose() { throw new NotImplementedException(); }
         protected void SaveAndClose() { throw new NotImplementedException(); }
         protected void Help() { throw new NotImplementedException(); }
-    }
-
-    public class BrariVanForm : Form
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-        public int FormMetadataId { get; set; }
-        public int HelpContextId { get; set; }
-        public object AutomaticMnemonics { get; set; }
-        public void ApplyMetadata(ToolStripItem item, int metadataId) { throw new NotImplementedException(); }
-        protected void SetMetadataId(object component, int metadataId) { throw new NotImplementedException(); }
     }
 
     public class BrariVanGrid : UserControl
@@ -174,38 +128,11 @@ namespace BrariVan.Application.Framework.WinForms
     {
     }
 
-    public class BrariVanMenuStrip : MenuStrip
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-    }
-
     public class BrariVanNavBarGroup : NavBarGroup
     {
     }
 
     public class BrariVanNavBarItem : NavBarItem
-    {
-    }
-
-    public class BrariVanPanel : UserControl
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-        public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
-        protected void SetMetadataId(object component, int metadataId) { throw new NotImplementedException(); }
-        public BrariVanForm ParentBrariVanForm { get; set; }
-        protected virtual void BeginApplyMetadata() { }
-        protected virtual void EndApplyMetadata() { }
-        protected virtual void PreBindPanelToData() { }
-        protected virtual void BindPanelToData() { }
-        protected virtual void PostBindPanelToData() { }
-    }
-
-    public class BrariVanSearchToolStripPanel : BrariVanToolStripPanel
-    {
-        public BrariVanSearchToolStripPanel(string settingsKey) { }
-    }
-
-    public class BrariVanSettingsProvider
     {
     }
 
@@ -217,33 +144,8 @@ namespace BrariVan.Application.Framework.WinForms
         public void LoadComponentSettings() { throw new NotImplementedException(); }
     }
 
-    public class BrariVanToolStrip : ToolStrip
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-        public string SettingsKey { get; set; }
-        public int ToolStripMetadataId { get; set; }
-    }
-
     public class BrariVanToolStripButton : ToolStripButton
     {
-    }
-
-    public class BrariVanToolStripMenuItem : ToolStripMenuItem
-    {
-        public void AutomaticallyAssignReusableMnemonics(object mnemonics) { throw new NotImplementedException(); }
-    }
-
-    public class BrariVanToolStripPanel : BrariVanPanel
-    {
-        public virtual BrariVanToolStrip ToolStrip { get; set; }
-        protected virtual void ApplyMetadata() { }
-        protected bool IsMetadataApplied { get; set; }
-        protected void CleanupPanelResources() { throw new NotImplementedException(); }
-    }
-
-    public class BrariVanToolStripSplitButton : ToolStripSplitButton
-    {
-        public string SettingsKey { get; set; }
     }
 
     public class BrariVanWindow : BrariVanForm
@@ -277,8 +179,8 @@ namespace BrariVan.Application.Framework.WinForms
 
     public class GridException : BaseException
     {
-        public GridException(Exception inner, GridErrorCode code, params object[] parameters) { }
-        public GridException(GridErrorCode code, params object[] parameters) { }
+        public GridException(Exception inner, GridErrorCode code, params object[] parameters) : base(inner, code, parameters) { }
+        public GridException(GridErrorCode code, params object[] parameters) : base(code, parameters) { }
     }
 
     public class GridRenderer
@@ -363,32 +265,6 @@ namespace BrariVan.Application.Framework.WinForms
         public bool Handled { get; set; }
     }
 
-    public class MetadataContainer : MetadataItem
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-    }
-
-    public class MetadataIdCollection
-    {
-        public void Add(MetadataItem item) { throw new NotImplementedException(); }
-    }
-
-    public class MetadataItem
-    {
-        public string ComponentName { get; set; }
-        public object ThisComponent { get; set; }
-    }
-
-    public class MetadataLeaf : MetadataItem
-    {
-        public int Id { get; set; }
-    }
-
-    public class MetadataLinkableContainer : MetadataContainer
-    {
-        public int Id { get; set; }
-    }
-
     public class SaveAsEventArgs : System.EventArgs
     {
         public string Input { get; set; }
@@ -408,18 +284,6 @@ namespace BrariVan.Application.Framework.WinForms
     {
         public TableLayoutOrganizer(IContainer container) { }
         public bool IsSettingTabIndexes { get; set; }
-    }
-
-    public class ToolbarManager
-    {
-        public void BuildViewToolbarsMenu(BrariVanToolStripMenuItem toolbarsMenuItem) { throw new NotImplementedException(); }
-        public void BuildToolbar(BrariVanToolStripPanel[] panels) { throw new NotImplementedException(); }
-        public void CleanUp() { throw new NotImplementedException(); }
-    }
-
-    public class UiUtils
-    {
-        public static string CalculateControlKey(Control control) { throw new NotImplementedException(); }
     }
 
     public class ViewDefinition
@@ -468,10 +332,5 @@ namespace BrariVan.Application.Framework.WinForms
     }
 
     public enum ViewType { Standard, ByPage, PivotGrid, System, User }
-
-    public class WaitCursor : System.IDisposable
-    {
-        public void Dispose() { throw new NotImplementedException(); }
-    }
 
 }

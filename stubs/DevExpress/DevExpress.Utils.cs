@@ -13,12 +13,15 @@ using System.Drawing.Printing;
 
 namespace DevExpress.Utils
 {
+    /// <summary>Colours and text options of an element; Empty colours mean "use the control's default".</summary>
     public class AppearanceObject
     {
+        private readonly AppearanceOptions _options = new AppearanceOptions();
+        private readonly TextOptions _textOptions = new TextOptions();
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }
-        public AppearanceOptions Options { get; set; }
-        public TextOptions TextOptions { get; set; }
+        public AppearanceOptions Options { get { return _options; } }
+        public TextOptions TextOptions { get { return _textOptions; } }
     }
 
     public class AppearanceOptions

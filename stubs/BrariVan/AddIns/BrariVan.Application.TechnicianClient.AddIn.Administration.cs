@@ -16,38 +16,14 @@ using BrariVan.Core.BOM.Administration;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Administration
 {
-    public class AdministrationAddIn
-    {
-        public static AdministrationAddIn Instance { get; set; }
-        public AdministrationModule AdministrationModule { get; set; }
-        public void ShowApplicationHelpWindow(int helpContextId) { throw new NotImplementedException(); }
-    }
-
-    public class AdministrationModule : ApplicationModule
+    public partial class AdministrationModule : ApplicationModule
     {
         public AdministrationModule(string key, ApplicationAddIn addIn) : base(key, addIn) { }
         public BrariVan.Business.Administration.Administration Service { get; set; }
         public AdministrationModuleEvents Events { get; set; }
     }
 
-    public class AdministrationModuleEvents
-    {
-        public event EventHandler<AnnouncementChangeEventArgs> AnnouncementChange;
-        public void AnnouncementChanged(object sender, AnnouncementChangeEventArgs e) { throw new NotImplementedException(); }
-    }
-
-    public class AnnouncementChangeEventArgs : System.EventArgs
-    {
-        public AnnouncementChangeEventArgs(Announcement announcement, EditableObjectChangeType changeType) { }
-    }
-
-    public class DisplayAdministrationConsole : ApplicationCommand
-    {
-        public DisplayAdministrationConsole(ApplicationModule module) : base(module) { }
-        public string PanelToOpenName { get; set; }
-    }
-
-    public class DisplayConfigurationWizardCommand
+    public partial class DisplayConfigurationWizardCommand
     {
         public static bool IsConfigWizardAvailable { get; set; }
     }

@@ -41,10 +41,15 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Inventory
         public int ActiveMissingIntervalIndex { get; set; }
     }
 
+    /// <summary>Starts an asset discovery now: the stand-in names what was asked for in a small window.</summary>
     public class RunAssetDiscoveryCommand
     {
         public BrariVanForm ParentForm { get; set; }
-        public void Execute(object sender) { throw new NotImplementedException(); }
+
+        public void Execute(object sender)
+        {
+            BrariVan.Application.TechnicianClient.AddIn.Administration.StandInWindow.Open("Run Asset Discovery", "An asset discovery, started now.", ParentForm);
+        }
     }
 
 }

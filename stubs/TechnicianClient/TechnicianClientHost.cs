@@ -1,0 +1,71 @@
+// Stand-in for the BrariVan Technician Client host program: its start.
+using System;
+using System.Reflection;
+
+using BrariVan.Application.Framework.AOM;
+using BrariVan.Application.TechnicianClient.AddIn.Administration;
+using BrariVan.Application.TechnicianClient.AddIn.Dashboard;
+
+namespace BrariVan.Application.TechnicianClient
+{
+    /// <summary>
+    /// Starts the Technician Client as its host does: signs the technician in, builds the main window, loads the
+    /// Administration and Dashboard add-ins into its console and activates the first module's explorer (the Home Page).
+    /// The window is built but not shown: the program runs it; a test can look into it.
+    /// </summary>
+    public sealed class TechnicianClientHost : IDisposable
+    {
+        public const string ConsoleIdentifier = "TechnicianConsole";
+        public const string ProductName = "BrariVan Technician Client";
+
+        private readonly bool _wasRunning;
+
+        private TechnicianClientHost(bool wasRunning) { _wasRunning = wasRunning; }
+
+        public MainWindow Window { get; private set; }
+        public ApplicationConsole Console { get; private set; }
+
+        /// <summary>Starts the client for a technician (null: the data layer's default technician).</summary>
+        public static TechnicianClientHost Start(string principalName)
+        {
+            TechnicianClientHost host = new TechnicianClientHost(TDE.IsRunning);
+            TDE.IsRunning = true;
+            TDE.ProductName = ProductName;
+            SignIn(principalName);
+
+            host.Window = new MainWindow(ConsoleIdentifier);
+            host.Console = new ApplicationConsole(ConsoleIdentifier, host.Window.CommandBars, host.Window.ContentArea);
+            host.Window.Console = host.Console;
+            TDE.ActiveApplicationConsole = host.Console;
+
+            host.Console.LoadAddIn(AdministrationAddIn.Key, new AdministrationAddIn());
+            host.Console.LoadAddIn(DashboardAddIn.Key, new DashboardAddIn());
+            // Neither the Help Desk nor the Inventory add-in is loaded.
+            TDE.Integration = new IntegrationInfo();
+
+            if (host.Window.NavigationBar.Items.Count > 0)
+                host.Console.ActivateModule(host.Window.NavigationBar.Items[0].Module);
+            return host;
+        }
+
+        /// <summary>
+        /// The sign-in: TDE.Credentials, TDE.Session and TDE.Security are the data layer's, which signs the technician
+        /// in from the sample database (TDE.SignIn).
+        /// </summary>
+        private static void SignIn(string principalName)
+        {
+            MethodInfo signIn = typeof(TDE).GetMethod("SignIn", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(string) }, null);
+            if (signIn == null) throw new InvalidOperationException("The technician can't sign in: the data layer's TDE.SignIn(principalName) is missing.");
+            signIn.Invoke(null, new object[] { principalName });
+        }
+
+        /// <summary>Closes the window and the console (explorers, modules and add-ins are disposed).</summary>
+        public void Dispose()
+        {
+            if (Window != null) Window.Close();
+            if (Console != null) Console.Dispose();
+            if (Window != null) Window.Dispose();
+            TDE.IsRunning = _wasRunning;
+        }
+    }
+}
