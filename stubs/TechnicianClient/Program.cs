@@ -25,9 +25,8 @@ namespace BrariVan.Application.TechnicianClient
             }
             catch (Exception exception)
             {
-                Exception cause = exception is System.Reflection.TargetInvocationException && exception.InnerException != null ? exception.InnerException : exception;
-                System.Console.Error.WriteLine(cause);
-                TDE.ShowErrorDialog(cause);
+                System.Console.Error.WriteLine(exception);
+                TDE.ShowErrorDialog(exception);
                 return 1;
             }
             using (host)

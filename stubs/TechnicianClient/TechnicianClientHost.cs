@@ -1,6 +1,5 @@
 // Stand-in for the BrariVan Technician Client host program: its start.
 using System;
-using System.Reflection;
 
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
@@ -25,38 +24,36 @@ namespace BrariVan.Application.TechnicianClient
         public MainWindow Window { get; private set; }
         public ApplicationConsole Console { get; private set; }
 
-        /// <summary>Starts the client for a technician (null: the data layer's default technician).</summary>
+        /// <summary>Starts the client for a technician by principal name (null: the sample database's first administrator).</summary>
         public static TechnicianClientHost Start(string principalName)
         {
             TechnicianClientHost host = new TechnicianClientHost(TDE.IsRunning);
-            TDE.IsRunning = true;
-            TDE.ProductName = ProductName;
-            SignIn(principalName);
+            try
+            {
+                TDE.IsRunning = true;
+                TDE.ProductName = ProductName;
+                // The sign-in (the data layer's): TDE.Credentials, TDE.Session and TDE.Security of the technician.
+                TDE.SignIn(principalName);
 
-            host.Window = new MainWindow(ConsoleIdentifier);
-            host.Console = new ApplicationConsole(ConsoleIdentifier, host.Window.CommandBars, host.Window.ContentArea);
-            host.Window.Console = host.Console;
-            TDE.ActiveApplicationConsole = host.Console;
+                host.Window = new MainWindow(ConsoleIdentifier);
+                host.Console = new ApplicationConsole(ConsoleIdentifier, host.Window.CommandBars, host.Window.ContentArea);
+                host.Window.Console = host.Console;
+                TDE.ActiveApplicationConsole = host.Console;
 
-            host.Console.LoadAddIn(AdministrationAddIn.Key, new AdministrationAddIn());
-            host.Console.LoadAddIn(DashboardAddIn.Key, new DashboardAddIn());
-            // Neither the Help Desk nor the Inventory add-in is loaded.
-            TDE.Integration = new IntegrationInfo();
+                host.Console.LoadAddIn(AdministrationAddIn.Key, new AdministrationAddIn());
+                host.Console.LoadAddIn(DashboardAddIn.Key, new DashboardAddIn());
+                // Neither the Help Desk nor the Inventory add-in is loaded.
+                TDE.Integration = new IntegrationInfo();
 
-            if (host.Window.NavigationBar.Items.Count > 0)
-                host.Console.ActivateModule(host.Window.NavigationBar.Items[0].Module);
+                if (host.Window.NavigationBar.Items.Count > 0)
+                    host.Console.ActivateModule(host.Window.NavigationBar.Items[0].Module);
+            }
+            catch
+            {
+                host.Dispose();
+                throw;
+            }
             return host;
-        }
-
-        /// <summary>
-        /// The sign-in: TDE.Credentials, TDE.Session and TDE.Security are the data layer's, which signs the technician
-        /// in from the sample database (TDE.SignIn).
-        /// </summary>
-        private static void SignIn(string principalName)
-        {
-            MethodInfo signIn = typeof(TDE).GetMethod("SignIn", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(string) }, null);
-            if (signIn == null) throw new InvalidOperationException("The technician can't sign in: the data layer's TDE.SignIn(principalName) is missing.");
-            signIn.Invoke(null, new object[] { principalName });
         }
 
         /// <summary>Closes the window and the console (explorers, modules and add-ins are disposed).</summary>
