@@ -38,9 +38,8 @@ namespace BrariVan.Application.Framework.AOM
         public MainNavigationBar NavigationBar { get { return (MainNavigationBar)CommandBars[CommandBarName.NavigationBar]; } }
 
         /// <summary>
-        /// Loads an add-in as the host does: registers it under its key, Initialize, LoadModules; then for each
-        /// module Initialize (which loads its commands), RegisterSecureableOperations, AddCommonMenuItems and
-        /// CreateNavigationBarItem (its button on the navigation bar).
+        /// Loads an add-in as the host does: registers it under its key, Initialize, LoadModules, then loads each
+        /// of its modules (LoadModule).
         /// </summary>
         public void LoadAddIn(string key, ApplicationAddIn addIn)
         {
@@ -48,17 +47,23 @@ namespace BrariVan.Application.Framework.AOM
             _addIns.Add(new KeyValuePair<string, ApplicationAddIn>(key, addIn));
             addIn.Initialize();
             addIn.LoadModules();
-            foreach (ApplicationModule module in addIn.Modules)
-            {
-                module.Initialize();
-                module.RegisterSecureableOperations();
-                module.AddCommonMenuItems(CommandBars);
-                if (!module.IsVisible) continue;
-                NavigationBarItem item = module.CreateNavigationBarItem();
-                if (item == null || NavigationBar == null) continue;
-                NavigationBar.Add(item);
-                item.Click += delegate { ActivateModule(item.Module); };
-            }
+            foreach (ApplicationModule module in addIn.Modules) LoadModule(module);
+        }
+
+        /// <summary>
+        /// Loads a module as the host does: Initialize (which loads its commands), RegisterSecureableOperations,
+        /// AddCommonMenuItems and, when it is visible, CreateNavigationBarItem (its button on the navigation bar).
+        /// </summary>
+        public void LoadModule(ApplicationModule module)
+        {
+            module.Initialize();
+            module.RegisterSecureableOperations();
+            module.AddCommonMenuItems(CommandBars);
+            if (!module.IsVisible) return;
+            NavigationBarItem item = module.CreateNavigationBarItem();
+            if (item == null || NavigationBar == null) return;
+            NavigationBar.Add(item);
+            item.Click += delegate { ActivateModule(item.Module); };
         }
 
         /// <summary>The explorer created for a module (null while it has none).</summary>

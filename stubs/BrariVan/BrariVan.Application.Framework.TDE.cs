@@ -15,7 +15,8 @@ namespace BrariVan.Application.Framework.AOM
     public partial class TDE
     {
         /// <summary>
-        /// When set, TDE's dialogs are not shown: this gives their answer (a test sets it). When null, a message box asks the user.
+        /// When set, TDE's dialogs are not shown: this gives their answer (a test sets it). When null, a message box
+        /// asks the user; outside a running program (no message loop) nobody could answer, so the dialog throws instead.
         /// </summary>
         public static DialogAnswer AnswerDialogs { get; set; }
 
@@ -26,20 +27,22 @@ namespace BrariVan.Application.Framework.AOM
             string text = baseException != null && baseException.ErrorCode != null
                 ? baseException.Message + " (" + baseException.ErrorCode.Code + ")"
                 : exception.GetType().Name + ": " + exception.Message;
-            Ask(text, ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            Ask(text, ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error, exception);
         }
 
         /// <summary>Shows the error dialog of a command's error code, with what went wrong underneath.</summary>
         internal static void ShowErrorDialog(ErrorCode code, Exception exception)
         {
             string text = code.DefaultMessage + " (" + code.Code + ")" + Environment.NewLine + Environment.NewLine + exception.Message;
-            Ask(text, ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            Ask(text, ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error, exception);
         }
 
-        private static DialogResult Ask(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        private static DialogResult Ask(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, Exception cause = null)
         {
             DialogAnswer answer = AnswerDialogs;
             if (answer != null) return answer(text, caption, buttons, icon);
+            if (!System.Windows.Forms.Application.MessageLoop)
+                throw new InvalidOperationException("No one can answer the dialog \"" + text + "\" outside a running program; set TDE.AnswerDialogs.", cause);
             IWin32Window owner = ActiveExplorer is IWindow ? ((IWindow)ActiveExplorer).ParentForm : null;
             return owner != null
                 ? MessageBox.Show(owner, text, caption, buttons, icon)

@@ -26,7 +26,7 @@ namespace BrariVan.Application.TechnicianClient
             catch (Exception exception)
             {
                 System.Console.Error.WriteLine(exception);
-                TDE.ShowErrorDialog(exception);
+                MessageBox.Show(exception.Message, TechnicianClientHost.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return 1;
             }
             using (host)
