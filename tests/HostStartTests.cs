@@ -18,7 +18,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         public void Start_ActivatesTheHomePage_JoinsItsAddAnnouncementItems_AndShowsATechnicianNoSeeAlsoItems()
         {
             TestDatabase.Use();
-            BrariVanSettingsProvider.SettingsFilePath = Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            string settingsFile = Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            BrariVanSettingsProvider.SettingsFilePath = settingsFile;
             string technician;
             using (DBSession session = DBSession.OpenNew(null).Connect())
             {
@@ -58,6 +59,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             finally
             {
                 addInInstance.SetValue(null, null);
+                File.Delete(settingsFile);
             }
         }
     }
