@@ -32,44 +32,8 @@ namespace BrariVan.Application.Framework.WinForms
 
     public enum BeakPosition { Bottom }
 
-    public class BrariVanApplicationExplorer : IExplorer, IWindow
-    {
-        protected BrariVanApplicationExplorer(ApplicationModule module, CommandBarCollection commandBars) { }
-        protected ToolbarManager _toolbarManager;
-        public ApplicationModule Module { get; set; }
-        public CommandBarCollection CommandBars { get; set; }
-        public int HelpContextId { get; set; }
-        public NavigationBarItem NavigationBarItem { get; set; }
-        public BrariVanForm Form { get; set; }
-        public Form ParentForm { get; set; }
-        public ApplicationCommandCollection ExplorerCommands { get; set; }
-        public Dictionary<string, CommandObserver> ExplorerCommandObservers { get; set; }
-        public virtual UserControl NavigationBarPanel { get; set; }
-        public virtual UserControl BrowseControl { get; set; }
-        public virtual object BrowseGrid { get; set; }
-        public virtual EntityCollection Entities { get; set; }
-        public virtual EntityCollection SelectedEntities { get; set; }
-        public virtual ExplorerViewCollection Views { get; set; }
-        protected virtual void InitializeCore() { }
-        protected virtual void ActivateCore() { }
-        protected virtual void DeactivateCore() { }
-        protected virtual void CloseCore() { }
-        protected virtual void DisposeCore() { }
-        protected void RegisterMenuItem(MenuBarItem menu, string key, int metadataId, Image image, string commandName, EventHandler<ItemEventArgs> handler, Keys shortcutKeys, int position) { throw new NotImplementedException(); }
-        protected void UnRegisterMenuItem(MenuBarItem menu, string key, string commandName, EventHandler<ItemEventArgs> handler) { throw new NotImplementedException(); }
-        public void ExecuteCommand(string commandName) { throw new NotImplementedException(); }
-        public void OnHelp(object sender, EventArgs e) { throw new NotImplementedException(); }
-        public void Dispose() { throw new NotImplementedException(); }
-    }
-
     public class BrariVanCheckBox : CheckBox
     {
-    }
-
-    public class BrariVanContextMenuStrip : ContextMenuStrip
-    {
-        public BrariVanContextMenuStrip(IContainer container) { }
-        public MetadataIdCollection MetadataIds { get; set; }
     }
 
     public class BrariVanDialog : BrariVanForm
@@ -84,16 +48,6 @@ namespace BrariVan.Application.Framework.WinForms
         protected void CancelAndClose() { throw new NotImplementedException(); }
         protected void SaveAndClose() { throw new NotImplementedException(); }
         protected void Help() { throw new NotImplementedException(); }
-    }
-
-    public class BrariVanForm : Form
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-        public int FormMetadataId { get; set; }
-        public int HelpContextId { get; set; }
-        public object AutomaticMnemonics { get; set; }
-        public void ApplyMetadata(ToolStripItem item, int metadataId) { throw new NotImplementedException(); }
-        protected void SetMetadataId(object component, int metadataId) { throw new NotImplementedException(); }
     }
 
     public class BrariVanGrid : UserControl
@@ -118,7 +72,17 @@ namespace BrariVan.Application.Framework.WinForms
 
     public class BrariVanGridLocalizer : GridLocalizer
     {
-        public string GetLocalizedString(GridStringKeys key) { throw new NotImplementedException(); }
+        /// <summary>The grid's texts, in English.</summary>
+        public string GetLocalizedString(GridStringKeys key)
+        {
+            switch (key)
+            {
+                case GridStringKeys.GridGroupColumnUnknown: return "(unknown)";
+                case GridStringKeys.CorruptViewName: return "Corrupt";
+                case GridStringKeys.ViewManagerOverrideExistingSystemView: return "A system view named '{0}' already exists. Do you want to replace it?";
+                default: return "Replace System View";
+            }
+        }
     }
 
     public class BrariVanGridStatusDialog : Form
@@ -135,16 +99,30 @@ namespace BrariVan.Application.Framework.WinForms
         public bool IsRequired { get; set; }
     }
 
+    /// <summary>A combo box with its caption above it.</summary>
     public class BrariVanLabeledComboBox : UserControl
     {
-        public string Caption { get; set; }
-        public string Label { get; set; }
-        public object DataSource { get; set; }
-        public string DisplayMember { get; set; }
-        public string ValueMember { get; set; }
-        public ComboBoxStyle DropDownStyle { get; set; }
-        public int SelectedIndex { get; set; }
-        public ComboBox ComboBox { get; set; }
+        private readonly Label _label = new Label();
+        private readonly ComboBox _comboBox = new ComboBox();
+
+        public BrariVanLabeledComboBox()
+        {
+            _label.Dock = DockStyle.Top;
+            _label.Height = 15;
+            _comboBox.Dock = DockStyle.Top;
+            Controls.Add(_comboBox);
+            Controls.Add(_label);
+            Height = 36;
+        }
+
+        public string Caption { get { return _label.Text; } set { _label.Text = value; } }
+        public string Label { get { return _label.Text; } set { _label.Text = value; } }
+        public object DataSource { get { return _comboBox.DataSource; } set { _comboBox.DataSource = value; } }
+        public string DisplayMember { get { return _comboBox.DisplayMember; } set { _comboBox.DisplayMember = value; } }
+        public string ValueMember { get { return _comboBox.ValueMember; } set { _comboBox.ValueMember = value; } }
+        public ComboBoxStyle DropDownStyle { get { return _comboBox.DropDownStyle; } set { _comboBox.DropDownStyle = value; } }
+        public int SelectedIndex { get { return _comboBox.SelectedIndex; } set { _comboBox.SelectedIndex = value; } }
+        public ComboBox ComboBox { get { return _comboBox; } }
         public ErrorIconAlignment ErrorIconAlignment { get; set; }
         public string FormKey { get; set; }
         public bool HasPaddingForErrorIcon { get; set; }
@@ -174,11 +152,6 @@ namespace BrariVan.Application.Framework.WinForms
     {
     }
 
-    public class BrariVanMenuStrip : MenuStrip
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-    }
-
     public class BrariVanNavBarGroup : NavBarGroup
     {
     }
@@ -187,77 +160,57 @@ namespace BrariVan.Application.Framework.WinForms
     {
     }
 
-    public class BrariVanPanel : UserControl
-    {
-        /// <summary>A plain site, so that settings classes (ApplicationSettingsBase(owner, key)) can ask the panel for services under Mono.</summary>
-        public BrariVanPanel() { Site = new PanelSite(this); }
-
-        private sealed class PanelSite : ISite
-        {
-            private readonly IComponent _component;
-            public PanelSite(IComponent component) { _component = component; }
-            public IComponent Component { get { return _component; } }
-            public IContainer Container { get { return null; } }
-            public bool DesignMode { get { return false; } }
-            public string Name { get; set; }
-            public object GetService(Type serviceType) { return null; }
-        }
-
-        public MetadataIdCollection MetadataIds { get; set; }
-        public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
-        protected void SetMetadataId(object component, int metadataId) { throw new NotImplementedException(); }
-        public BrariVanForm ParentBrariVanForm { get; set; }
-        protected virtual void BeginApplyMetadata() { }
-        protected virtual void EndApplyMetadata() { }
-        protected virtual void PreBindPanelToData() { }
-        protected virtual void BindPanelToData() { }
-        protected virtual void PostBindPanelToData() { }
-    }
-
-    public class BrariVanSearchToolStripPanel : BrariVanToolStripPanel
-    {
-        public BrariVanSearchToolStripPanel(string settingsKey) { }
-    }
-
-    public class BrariVanSettingsProvider : System.Configuration.LocalFileSettingsProvider
-    {
-    }
-
+    /// <summary>Two panels side by side; the right one can be hidden.</summary>
     public class BrariVanSplitPanel : UserControl
     {
-        public bool ShowRightPanel { get; set; }
-        public Control LeftPanel { get; set; }
-        public Control RightPanel { get; set; }
-        public void LoadComponentSettings() { throw new NotImplementedException(); }
-    }
+        private readonly SplitContainer _splitContainer = new SplitContainer();
+        private Control _leftPanel;
+        private Control _rightPanel;
 
-    public class BrariVanToolStrip : ToolStrip
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-        public string SettingsKey { get; set; }
-        public int ToolStripMetadataId { get; set; }
+        public BrariVanSplitPanel()
+        {
+            _splitContainer.Dock = DockStyle.Fill;
+            _splitContainer.FixedPanel = FixedPanel.Panel2;
+            Controls.Add(_splitContainer);
+        }
+
+        public bool ShowRightPanel
+        {
+            get { return !_splitContainer.Panel2Collapsed; }
+            set { _splitContainer.Panel2Collapsed = !value; }
+        }
+
+        public Control LeftPanel
+        {
+            get { return _leftPanel; }
+            set { SetPanel(_splitContainer.Panel1, ref _leftPanel, value); }
+        }
+
+        public Control RightPanel
+        {
+            get { return _rightPanel; }
+            set
+            {
+                SetPanel(_splitContainer.Panel2, ref _rightPanel, value);
+                if (value != null && _splitContainer.Width > value.Width) _splitContainer.SplitterDistance = _splitContainer.Width - value.Width;
+            }
+        }
+
+        /// <summary>The split panel keeps no user settings of its own.</summary>
+        public void LoadComponentSettings() { }
+
+        private static void SetPanel(SplitterPanel panel, ref Control field, Control value)
+        {
+            if (field != null) panel.Controls.Remove(field);
+            field = value;
+            if (value == null) return;
+            value.Dock = DockStyle.Fill;
+            panel.Controls.Add(value);
+        }
     }
 
     public class BrariVanToolStripButton : ToolStripButton
     {
-    }
-
-    public class BrariVanToolStripMenuItem : ToolStripMenuItem
-    {
-        public void AutomaticallyAssignReusableMnemonics(object mnemonics) { throw new NotImplementedException(); }
-    }
-
-    public class BrariVanToolStripPanel : BrariVanPanel
-    {
-        public virtual BrariVanToolStrip ToolStrip { get; set; }
-        protected virtual void ApplyMetadata() { }
-        protected bool IsMetadataApplied { get; set; }
-        protected void CleanupPanelResources() { throw new NotImplementedException(); }
-    }
-
-    public class BrariVanToolStripSplitButton : ToolStripSplitButton
-    {
-        public string SettingsKey { get; set; }
     }
 
     public class BrariVanWindow : BrariVanForm
@@ -291,8 +244,8 @@ namespace BrariVan.Application.Framework.WinForms
 
     public class GridException : BaseException
     {
-        public GridException(Exception inner, GridErrorCode code, params object[] parameters) { }
-        public GridException(GridErrorCode code, params object[] parameters) { }
+        public GridException(Exception inner, GridErrorCode code, params object[] parameters) : base(inner, code, parameters) { }
+        public GridException(GridErrorCode code, params object[] parameters) : base(code, parameters) { }
     }
 
     public class GridRenderer
@@ -377,32 +330,6 @@ namespace BrariVan.Application.Framework.WinForms
         public bool Handled { get; set; }
     }
 
-    public class MetadataContainer : MetadataItem
-    {
-        public MetadataIdCollection MetadataIds { get; set; }
-    }
-
-    public class MetadataIdCollection
-    {
-        public void Add(MetadataItem item) { throw new NotImplementedException(); }
-    }
-
-    public class MetadataItem
-    {
-        public string ComponentName { get; set; }
-        public object ThisComponent { get; set; }
-    }
-
-    public class MetadataLeaf : MetadataItem
-    {
-        public int Id { get; set; }
-    }
-
-    public class MetadataLinkableContainer : MetadataContainer
-    {
-        public int Id { get; set; }
-    }
-
     public class SaveAsEventArgs : System.EventArgs
     {
         public string Input { get; set; }
@@ -422,18 +349,6 @@ namespace BrariVan.Application.Framework.WinForms
     {
         public TableLayoutOrganizer(IContainer container) { }
         public bool IsSettingTabIndexes { get; set; }
-    }
-
-    public class ToolbarManager
-    {
-        public void BuildViewToolbarsMenu(BrariVanToolStripMenuItem toolbarsMenuItem) { throw new NotImplementedException(); }
-        public void BuildToolbar(BrariVanToolStripPanel[] panels) { throw new NotImplementedException(); }
-        public void CleanUp() { throw new NotImplementedException(); }
-    }
-
-    public class UiUtils
-    {
-        public static string CalculateControlKey(Control control) { throw new NotImplementedException(); }
     }
 
     public class ViewDefinition
@@ -482,10 +397,5 @@ namespace BrariVan.Application.Framework.WinForms
     }
 
     public enum ViewType { Standard, ByPage, PivotGrid, System, User }
-
-    public class WaitCursor : System.IDisposable
-    {
-        public void Dispose() { throw new NotImplementedException(); }
-    }
 
 }
