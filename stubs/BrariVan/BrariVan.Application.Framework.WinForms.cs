@@ -50,24 +50,100 @@ namespace BrariVan.Application.Framework.WinForms
         protected void Help() { throw new NotImplementedException(); }
     }
 
+    /// <summary>
+    /// A read-only grid of a DataTable's rows (InitializeGrid), whole rows selected. A double-click on a row raises
+    /// DoubleClick; the grid's ContextMenuStrip opens on the row right-clicked. FocusedDataRow is the selected row.
+    /// </summary>
     public class BrariVanGrid : UserControl
     {
+        private readonly DataGridView _grid = new DataGridView();
+        private readonly GridRenderer _renderer = new GridRenderer();
+        private readonly ViewDefinitionCollection _viewDefinitions = new ViewDefinitionCollection();
+        private readonly MetadataIdCollection _metadataIds = new MetadataIdCollection();
+
+        public BrariVanGrid()
+        {
+            _grid.Dock = DockStyle.Fill;
+            _grid.ReadOnly = true;
+            _grid.AllowUserToAddRows = false;
+            _grid.AllowUserToDeleteRows = false;
+            _grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            _grid.MultiSelect = false;
+            _grid.BackgroundColor = SystemColors.Window;
+            _grid.DataBindingComplete += delegate { _grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); };
+            _grid.CellDoubleClick += delegate(object sender, DataGridViewCellEventArgs e) { if (e.RowIndex >= 0) OnDoubleClick(e); };
+            _grid.CellMouseDown += delegate(object sender, DataGridViewCellMouseEventArgs e)
+            {
+                if (e.Button == MouseButtons.Right && e.RowIndex >= 0) _grid.CurrentCell = _grid.Rows[e.RowIndex].Cells[Math.Max(0, e.ColumnIndex)];
+            };
+            Controls.Add(_grid);
+        }
+
         public bool AllowPreviewing { get; set; }
         public bool AllowViewManagement { get; set; }
         public bool SaveSettings { get; set; }
         public bool ShowAutoFilterRow { get; set; }
-        public bool ShowIndicator { get; set; }
+        public bool ShowIndicator { get { return _grid.RowHeadersVisible; } set { _grid.RowHeadersVisible = value; } }
         public bool StoreFilter { get; set; }
         public string ViewKey { get; set; }
-        public GridRenderer Renderer { get; set; }
-        public ViewDefinitionCollection ViewDefinitions { get; set; }
-        public ViewDefinition ActiveViewDefinition { get; set; }
+        public GridRenderer Renderer { get { return _renderer; } }
+        public ViewDefinitionCollection ViewDefinitions { get { return _viewDefinitions; } }
+
+        /// <summary>The view shown: the first view definition (one is added when there is none).</summary>
+        public ViewDefinition ActiveViewDefinition
+        {
+            get
+            {
+                if (_viewDefinitions.Count == 0) _viewDefinitions.Add(new ViewDefinition());
+                return _viewDefinitions[0];
+            }
+        }
+
         public ViewManagementType ViewManagementType { get; set; }
-        public MetadataIdCollection MetadataIds { get; set; }
-        public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
-        public void LoadComponentSettings() { throw new NotImplementedException(); }
-        public void InitializeGrid(Credentials credentials, DataTable table) { throw new NotImplementedException(); }
+        public MetadataIdCollection MetadataIds { get { return _metadataIds; } }
+
+        /// <summary>The rows shown (null before InitializeGrid).</summary>
+        public DataTable DataTable { get { return _grid.DataSource as DataTable; } }
+
+        /// <summary>The row the user selected, or null.</summary>
+        public DataRow FocusedDataRow
+        {
+            get
+            {
+                DataRowView row = _grid.CurrentRow == null ? null : _grid.CurrentRow.DataBoundItem as DataRowView;
+                return row == null ? null : row.Row;
+            }
+        }
+
+        /// <summary>Selects the row at that position.</summary>
+        public void FocusRow(int rowIndex) { _grid.CurrentCell = _grid.Rows[rowIndex].Cells[0]; }
+
+        /// <summary>Metadata is gathered when the form is shown; nothing to do beforehand.</summary>
+        public void ConsolidateMetadataIds() { }
+
+        /// <summary>The grid keeps no user settings of its own.</summary>
+        public void LoadComponentSettings() { }
+
+        /// <summary>Shows the rows of the table (at most the active view's MaxRows), first row selected.</summary>
+        public void InitializeGrid(Credentials credentials, DataTable table)
+        {
+            int maxRows = ActiveViewDefinition.MaxRows;
+            if (table != null && maxRows > 0 && table.Rows.Count > maxRows)
+            {
+                DataTable first = table.Clone();
+                for (int i = 0; i < maxRows; i++) first.ImportRow(table.Rows[i]);
+                table = first;
+            }
+            _grid.DataSource = table;
+        }
+
         public void SelectViewByName(string viewName) { throw new NotImplementedException(); }
+
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            base.OnContextMenuStripChanged(e);
+            _grid.ContextMenuStrip = ContextMenuStrip;
+        }
     }
 
     public class BrariVanGridLocalizer : GridLocalizer
@@ -215,25 +291,77 @@ namespace BrariVan.Application.Framework.WinForms
 
     public class BrariVanWindow : BrariVanForm
     {
+        /// <summary>Called as the window loads, before its metadata is applied: a window registers further ids here.</summary>
         protected virtual void PreApplyMetadata() { }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            PreApplyMetadata();
+            base.OnLoad(e);
+        }
     }
 
+    /// <summary>The OK, Cancel and Help buttons at the bottom of a window, right-aligned; each raises its event.</summary>
     public class DialogButtonBar : UserControl
     {
-        public Button CancelButton { get; set; }
+        private readonly Button _acceptButton = new Button();
+        private readonly Button _cancelButton = new Button();
+        private readonly Button _helpButton = new Button();
+        private readonly MetadataIdCollection _metadataIds = new MetadataIdCollection();
+
+        public DialogButtonBar()
+        {
+            FlowLayoutPanel buttons = new FlowLayoutPanel();
+            buttons.Dock = DockStyle.Fill;
+            buttons.FlowDirection = FlowDirection.RightToLeft;
+            buttons.WrapContents = false;
+            AddButton(buttons, _helpButton, "helpButton", "Help", delegate { Raise(HelpButtonClick); });
+            AddButton(buttons, _cancelButton, "cancelButton", "Cancel", delegate { Raise(CancelButtonClick); });
+            AddButton(buttons, _acceptButton, "acceptButton", "OK", delegate { Raise(AcceptButtonClick); });
+            Controls.Add(buttons);
+        }
+
+        public Button CancelButton { get { return _cancelButton; } }
         public DialogResult AcceptResult { get; set; }
         public DialogResult CancelResult { get; set; }
         public bool FormDefaultButtons { get; set; }
-        public MetadataIdCollection MetadataIds { get; set; }
-        public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
+        public MetadataIdCollection MetadataIds { get { return _metadataIds; } }
+
+        /// <summary>Joins each metadata id named after one of the buttons to that button.</summary>
+        public void ConsolidateMetadataIds()
+        {
+            foreach (MetadataItem item in _metadataIds)
+            {
+                Control[] found = item.ComponentName == null ? new Control[0] : Controls.Find(item.ComponentName, true);
+                if (item.ThisComponent == null && found.Length > 0) item.ThisComponent = found[0];
+            }
+        }
+
         public event EventHandler AcceptButtonClick;
         public event EventHandler CancelButtonClick;
         public event EventHandler HelpButtonClick;
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return new Size(Math.Max(MinimumSize.Width, 3 * (_acceptButton.Width + 6)), Padding.Vertical + _acceptButton.Height + 6);
+        }
+
+        private static void AddButton(FlowLayoutPanel panel, Button button, string name, string text, EventHandler click)
+        {
+            button.Name = name;
+            button.Text = text;
+            button.Click += click;
+            panel.Controls.Add(button);
+        }
+
+        private void Raise(EventHandler handler)
+        {
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
     }
 
-    public class FieldObjectCollection
+    public class FieldObjectCollection : List<FieldObject>
     {
-        public void Add(FieldObject field) { throw new NotImplementedException(); }
     }
 
     public class GridErrorCode : ErrorCode
@@ -351,16 +479,17 @@ namespace BrariVan.Application.Framework.WinForms
         public bool IsSettingTabIndexes { get; set; }
     }
 
+    /// <summary>A view of a grid: the table it shows, its key fields and how many rows it shows at most (0: all).</summary>
     public class ViewDefinition
     {
+        private readonly FieldObjectCollection _keyFields = new FieldObjectCollection();
         public int MaxRows { get; set; }
         public string TableName { get; set; }
-        public FieldObjectCollection KeyFields { get; set; }
+        public FieldObjectCollection KeyFields { get { return _keyFields; } }
     }
 
-    public class ViewDefinitionCollection
+    public class ViewDefinitionCollection : List<ViewDefinition>
     {
-        public void Add(ViewDefinition definition) { throw new NotImplementedException(); }
     }
 
     public enum ViewDisplayType { Pivot, NewPage, ByPage, Print, Chart, KpiPointInTimeChart, KpiTrendGrid }
