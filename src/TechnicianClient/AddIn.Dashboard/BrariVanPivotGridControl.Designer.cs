@@ -120,6 +120,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             // 
             // innerPivotGrid
             // 
+            this.innerPivotGrid.ContextMenuStrip = this.pivotContextMenuStrip;
             this.innerPivotGrid.Cursor = System.Windows.Forms.Cursors.Default;
             this.innerPivotGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.innerPivotGrid.Location = new System.Drawing.Point(0, 56);

@@ -96,6 +96,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         private void timeDisplayIntervalComboBoxSelectionChangeCommitted(object sender, EventArgs e)
         {
             this.innerPivotGrid.TimeDimensionGroupInterval = ((BrariVanPivotGroupInterval)this.timeDisplayIntervalComboBox.ComboBox.SelectedItem).TimeGroupInterval;
+            this.innerPivotGrid.Modified = true;
         }
 
         #region IManagedView Members

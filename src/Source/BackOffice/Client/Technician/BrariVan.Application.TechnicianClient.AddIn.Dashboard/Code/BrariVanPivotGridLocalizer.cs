@@ -201,6 +201,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             string result = this._localizer.GetLabelLocalized(2347, "Use Print Appearance");
             return result;
           }
+        case PivotGridStringId.MenuCommandRefreshData:
         case PivotGridStringId.PopupMenuRefreshData:
           {
             string result = this._localizer.GetLabelLocalized(2348, "Refresh Data");
