@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.WinForms;
 using BrariVan.Core.BOM.Common;
+using BrariVan.Utility.Filter;
 
 #endregion
 
@@ -43,10 +44,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             _chartControl = new BrariVanChartControl(true);
             _chartControl.Dock = DockStyle.Fill;
             _chartViewComboBox = new ComboBox();
+            _chartViewComboBox.Name = "chartViewComboBox";
             _chartViewComboBox.Dock = DockStyle.Top;
             _chartViewComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             _chartViewComboBox.DropDown += chartViewComboBox_DropDown;
             _chartViewComboBox.SelectionChangeCommitted += chartViewComboBox_SelectionChangeCommitted;
+            _chartViewComboBox.DropDownClosed += chartViewComboBox_SelectionChangeCommitted;
             Controls.Add(_chartControl);
             Controls.Add(_chartViewComboBox);
         }
@@ -193,32 +196,82 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         {
             _chartControl.TableName = chartView.TableName;
             _chartControl.DisplayText = chartView.Name;
+            // A layout without a filter leaves the chart's filter as it is: the one of the view shown before goes.
+            _chartControl.Filter = new FilterParameter();
+            _chartControl.FilterString = string.Empty;
             using (MemoryStream layout = new MemoryStream(Encoding.UTF8.GetBytes(chartView.Layout ?? string.Empty)))
             {
                 _chartControl.CloneView(layout);
             }
-            _chartViewComboBox.Items.Clear();
-            _chartViewComboBox.Items.Add(chartView.Name);
-            _chartViewComboBox.SelectedIndex = 0;
+            FillChartViews();
+        }
+
+        /// <summary>
+        /// Lists the chart views by name and selects the active one.
+        /// </summary>
+        private void FillChartViews()
+        {
+            _chartViewComboBox.BeginUpdate();
+            try
+            {
+                _chartViewComboBox.Items.Clear();
+                foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
+                {
+                    int index = _chartViewComboBox.Items.Add(chartView.Name);
+                    if (GetChartViewName(chartView) == _activeView)
+                    {
+                        _chartViewComboBox.SelectedIndex = index;
+                    }
+                }
+            }
+            finally
+            {
+                _chartViewComboBox.EndUpdate();
+            }
         }
 
         private void chartViewComboBox_DropDown(object sender, EventArgs e)
         {
-            string selected = (string)_chartViewComboBox.SelectedItem;
-            _chartViewComboBox.Items.Clear();
-            foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
-            {
-                _chartViewComboBox.Items.Add(chartView.Name);
-            }
-            _chartViewComboBox.SelectedItem = selected;
+            // Chart views may have been added, removed or renamed in the Dashboard since the list was filled.
+            FillChartViews();
         }
 
         private void chartViewComboBox_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            GridView chartView = DashboardAddIn.Instance.HomePageModule.Charts[_chartViewComboBox.SelectedIndex];
-            ActiveView = GetChartViewName(chartView);
+            GridViewCollection charts = DashboardAddIn.Instance.HomePageModule.Charts;
+            if (_chartViewComboBox.SelectedIndex < 0 || _chartViewComboBox.SelectedIndex >= charts.Count)
+            {
+                return;
+            }
+            // Closing the list (which is where some runtimes leave a choice made with the keyboard) may change nothing.
+            string chosen = GetChartViewName(charts[_chartViewComboBox.SelectedIndex]);
+            if (chosen == _activeView)
+            {
+                return;
+            }
+            ActiveView = chosen;
             _chartControl.RefreshData(true);
             SaveComponentSettings();
+        }
+    }
+
+    /// <summary>
+    /// The settings of a home page chart, kept under the chart's UserSettingsKey.
+    /// </summary>
+    internal sealed partial class HomePageChartSettings
+    {
+        /// <summary>
+        /// Gets the context the settings provider is given, with the settings key in it (Mono's ApplicationSettingsBase
+        /// leaves the key out, so that the top and bottom charts would share their settings).
+        /// </summary>
+        public override SettingsContext Context
+        {
+            get
+            {
+                SettingsContext context = base.Context;
+                context["SettingsKey"] = SettingsKey ?? string.Empty;
+                return context;
+            }
         }
     }
 }

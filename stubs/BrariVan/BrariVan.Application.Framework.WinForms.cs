@@ -166,11 +166,13 @@ namespace BrariVan.Application.Framework.WinForms
         private readonly SplitContainer _splitContainer = new SplitContainer();
         private Control _leftPanel;
         private Control _rightPanel;
+        private int _rightPanelWidth;
 
         public BrariVanSplitPanel()
         {
             _splitContainer.Dock = DockStyle.Fill;
             _splitContainer.FixedPanel = FixedPanel.Panel2;
+            _splitContainer.SizeChanged += delegate { KeepRightPanelWidth(); };
             Controls.Add(_splitContainer);
         }
 
@@ -191,9 +193,19 @@ namespace BrariVan.Application.Framework.WinForms
             get { return _rightPanel; }
             set
             {
+                _rightPanelWidth = value == null ? 0 : value.Width;
                 SetPanel(_splitContainer.Panel2, ref _rightPanel, value);
-                if (value != null && _splitContainer.Width > value.Width) _splitContainer.SplitterDistance = _splitContainer.Width - value.Width;
+                KeepRightPanelWidth();
             }
+        }
+
+        /// <summary>Gives the right panel the width it came with, as soon as the split panel is wide enough for it.</summary>
+        private void KeepRightPanelWidth()
+        {
+            int distance = _splitContainer.Width - _rightPanelWidth - _splitContainer.SplitterWidth;
+            if (_rightPanelWidth <= 0 || distance <= _splitContainer.Panel1MinSize) return;
+            _splitContainer.SplitterDistance = distance;
+            _rightPanelWidth = 0;
         }
 
         /// <summary>The split panel keeps no user settings of its own.</summary>

@@ -294,7 +294,7 @@ namespace DevExpress.XtraCharts
                 {
                     if (rotated)
                     {
-                        DrawUpright(argumentAxis.Title.Text, titleFont, area.Left + titleHeight / 2, plot.Top + plot.Height / 2, plot.Height);
+                        DrawUpright(argumentAxis.Title.Text, titleFont, area.Left + titleHeight / 2, area.Top + area.Height / 2f, area.Height);
                     }
                     else
                     {
@@ -311,7 +311,7 @@ namespace DevExpress.XtraCharts
                     }
                     else
                     {
-                        DrawUpright(valueAxis.Title.Text, titleFont, area.Left + titleHeight / 2, plot.Top + plot.Height / 2, plot.Height);
+                        DrawUpright(valueAxis.Title.Text, titleFont, area.Left + titleHeight / 2, area.Top + area.Height / 2f, area.Height);
                     }
                 }
             }

@@ -571,6 +571,10 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                 {
                     ChartViewSecondGroupingName = _propertyPanel.ActiveSecondGroup.FieldName;
                 }
+                else if (_propertyPanel.ActiveFirstGroup != null)
+                {
+                    ChartViewSecondGroupingName = _propertyPanel.ActiveFirstGroup.FieldName;
+                }
             }
             if (_propertyPanel.ActiveFirstGroup != null)
             {

@@ -48,6 +48,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes
             _layoutPanel.FlowDirection = FlowDirection.TopDown;
             _layoutPanel.WrapContents = false;
             _layoutPanel.AutoScroll = true;
+            _chartTypeComboBox.Name = "chartTypeComboBox";
+            _chartSubTypeComboBox.Name = "chartSubTypeComboBox";
+            _firstGroupComboBox.Name = "firstGroupComboBox";
+            _secondGroupComboBox.Name = "secondGroupComboBox";
+            _measureComboBox.Name = "measureComboBox";
+            _timePeriodComboBox.Name = "timePeriodComboBox";
             foreach (BrariVanLabeledComboBox comboBox in new[] { _chartTypeComboBox, _chartSubTypeComboBox, _firstGroupComboBox, _secondGroupComboBox, _measureComboBox, _timePeriodComboBox })
             {
                 comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -89,7 +95,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes
         public ChartTypeEnum ChartTypeEnum { get; private set; }
 
         /// <summary>
-        /// Gets whether the view's definition is a trending one (it has a time slice dimension).
+        /// Gets whether the view's definition is a trending one.
         /// </summary>
         public bool ShowingTrending { get; private set; }
 
@@ -136,7 +142,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes
                     ShowingTrending = false;
                     return;
                 }
-                ShowingTrending = definition.TimeSliceDimension != null;
+                ShowingTrending = definition.IsTrending;
 
                 ChartTypeEnum = BrariVanChartControl.ChartViewChartType;
                 ChartType bar = ChartType.ChartTypes[ChartTypeEnum.Bar];
@@ -146,13 +152,13 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes
                 ActiveFirstGroup = FindDimension(definition, BrariVanChartControl.ChartViewFirstGroupingName) ?? definition.DefaultDimension;
                 Fill(_firstGroupComboBox, definition.Dimensions, ActiveFirstGroup);
 
+                // A second grouping equal to the first one (one series per argument) draws one grouping: none is chosen.
                 ActiveSecondGroup = FindDimension(definition, BrariVanChartControl.ChartViewSecondGroupingName);
-                Fill(_secondGroupComboBox, definition.Dimensions, ActiveSecondGroup);
-                _secondGroupComboBox.ComboBox.Items.Insert(0, TranslatedStrings.None);
-                if (ActiveSecondGroup == null)
+                if (ActiveSecondGroup == ActiveFirstGroup || ChartTypeEnum == ChartTypeEnum.Pie)
                 {
-                    _secondGroupComboBox.ComboBox.SelectedIndex = 0;
+                    ActiveSecondGroup = null;
                 }
+                Fill(_secondGroupComboBox, definition.Dimensions, ActiveSecondGroup, TranslatedStrings.None);
 
                 ActiveMeasure = definition.Measures.Find(m => m.FieldName == BrariVanChartControl.ChartViewMeasureName) ?? definition.DefaultMeasure;
                 Fill(_measureComboBox, definition.Measures, ActiveMeasure);
@@ -214,12 +220,25 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes
 
         private static void Fill(BrariVanLabeledComboBox comboBox, IEnumerable items, object selected)
         {
+            Fill(comboBox, items, selected, null);
+        }
+
+        /// <summary>
+        /// Lists the items (after the choice that stands for none, if any) and selects one: the none choice when
+        /// nothing is selected.
+        /// </summary>
+        private static void Fill(BrariVanLabeledComboBox comboBox, IEnumerable items, object selected, string none)
+        {
             comboBox.ComboBox.Items.Clear();
+            if (none != null)
+            {
+                comboBox.ComboBox.Items.Add(none);
+            }
             foreach (object item in items)
             {
                 comboBox.ComboBox.Items.Add(item);
             }
-            comboBox.ComboBox.SelectedItem = selected;
+            comboBox.ComboBox.SelectedItem = selected ?? none;
         }
 
         private static Dimension FindDimension(DashboardViewDefinition definition, string fieldName)

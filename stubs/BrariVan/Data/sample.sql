@@ -106,6 +106,33 @@ INSERT INTO saved_view (id, view_key, module, name, view_type, render_type, tabl
     (4, 'Dashboard.KpiView', 'Help Desk', 'Work Order Trend Analysis',    'System', 'Pivot', 'WorkOrderTrend',   9204, NULL, 4),
     (5, 'Dashboard.KpiView', 'Help Desk', 'My Open Work Orders',          'User',   'Chart', 'WorkOrderBacklog', -1,   1,    5);
 
+-- The user view's saved chart (the chart stand-in's layout XML): Alex Morgan's open work orders by category, stacked
+-- by priority.
+UPDATE saved_view SET layout =
+'<ChartLayout version="1" type="BrariVan.Application.TechnicianClient.AddIn.Dashboard.BrariVanXtraChartControl">
+  <Properties>
+    <Property name="Filter">
+      <FilterParameter><Type>Equal</Type><FieldName>Technician</FieldName><Values><string>Alex Morgan</string></Values></FilterParameter>
+    </Property>
+    <Property name="FilterString" value="Technician = Alex Morgan" />
+    <Property name="Type" value="User" />
+    <Property name="ViewCaption" value="My Open Work Orders" />
+    <Property name="TableName" value="WorkOrderBacklog" />
+    <Property name="Module" value="Help Desk" />
+  </Properties>
+  <Chart seriesDataMember="Priority">
+    <SeriesTemplate view="StackedBarSeriesView" argumentDataMember="Category" sorting="Ascending" labelVisible="False">
+      <ValueDataMember name="OpenWorkOrders" />
+    </SeriesTemplate>
+  </Chart>
+</ChartLayout>'
+WHERE id = 5;
+
+-- The words of a chart view's description line ("<measure> grouped by <groupings>"), which puts spaces around them.
+INSERT INTO label (metadata_id, data_type, text) VALUES
+    (4891, 'AGN', 'grouped by'),
+    (4893, 'AGN', 'and');
+
 INSERT INTO resource_string (key, text) VALUES
     ('BrariVanChartControl.ChartType.Bar',           'Bar'),
     ('BrariVanChartControl.ChartType.StackedBar',    'Stacked Bar'),
