@@ -1,20 +1,22 @@
 using System;
 using System.IO;
+using BrariVan.Application.Framework.WinForms;
 using BrariVan.Core.DataAccess;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 {
-    /// <summary>The test run's own database: a new temporary file, created with the sample data on first use.</summary>
+    /// <summary>The test run's own database and user settings: new temporary files, the database created with the sample data on first use.</summary>
     internal static class TestDatabase
     {
         private static readonly string Path = System.IO.Path.Combine(
             System.IO.Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".sqlite");
+        private static readonly string SettingsPath = System.IO.Path.ChangeExtension(Path, ".settings.xml");
 
         static TestDatabase()
         {
             EventHandler delete = delegate
             {
-                foreach (string file in new[] { Path, Path + "-wal", Path + "-shm" })
+                foreach (string file in new[] { Path, Path + "-wal", Path + "-shm", SettingsPath })
                 {
                     if (File.Exists(file)) File.Delete(file);
                 }
@@ -26,6 +28,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         public static void Use()
         {
             DBSession.DatabasePath = Path;
+            BrariVanSettingsProvider.SettingsFilePath = SettingsPath;
         }
     }
 }
