@@ -23,15 +23,6 @@ using DevExpress.XtraNavBar;
 
 namespace BrariVan.Application.Framework.WinForms
 {
-    public enum AnchorPosition { TopCenter }
-
-    public class BalloonDescriptor
-    {
-        public BalloonDescriptor(Control control, AnchorPosition anchor, Point offset, BeakPosition beak) { }
-    }
-
-    public enum BeakPosition { Bottom }
-
     public class BrariVanCheckBox : CheckBox
     {
     }
@@ -83,11 +74,6 @@ namespace BrariVan.Application.Framework.WinForms
                 default: return "Replace System View";
             }
         }
-    }
-
-    public class BrariVanGridStatusDialog : Form
-    {
-        public BrariVanGridStatusDialog(string message, string caption) { }
     }
 
     public class BrariVanGroupControl : GroupControl
@@ -259,143 +245,10 @@ namespace BrariVan.Application.Framework.WinForms
     {
     }
 
-    public class GuidedStep
-    {
-        public string FullName { get; set; }
-        public object Context { get; set; }
-        public GuidedTask ParentTask { get; set; }
-        public int CaptionMetadataId { get; set; }
-        public int DescriptionMetadataId { get; set; }
-        public int InstructionsMetadataId { get; set; }
-    }
-
-    public class GuidedStepCollection
-    {
-        public GuidedStep this[string name] { get { throw new NotImplementedException(); } }
-    }
-
-    public class GuidedTask
-    {
-        public GuidedStepCollection Steps { get; set; }
-        public object Clone() { throw new NotImplementedException(); }
-    }
-
-    public class GuidedTaskManager
-    {
-        public static GuidedTaskManager Instance { get; set; }
-        public GuidedStep CurrentStep { get; set; }
-        public void CompleteCurrentStep() { throw new NotImplementedException(); }
-        public void CancelCurrentTask() { throw new NotImplementedException(); }
-    }
-
-    public interface IGuidedStepHost
-    {
-        void PerformStep(GuidedStep guidedStep);
-        BalloonDescriptor RegisterStepHandlers(GuidedStep guidedStep);
-        IGuidedStepHost UnregisterStepHandlers(GuidedStep guidedStep);
-    }
-
-    public interface IManagedView
-    {
-        int Id { get; }
-        string Name { get; set; }
-        string Module { get; }
-        string ViewCaption { get; }
-        string DisplayText { get; set; }
-        int MetaDataId { get; set; }
-        int VersionNumber { set; }
-        ViewType Type { get; }
-        ViewDisplayType DisplayType { get; }
-        bool Active { set; }
-        bool Modified { get; }
-        bool Corrupted { get; }
-        bool IsSystemDefault { get; }
-        IViewManageable Controller { set; }
-        void SaveLayoutToStream(Stream stream, OptionsLayoutBase options);
-        event EventHandler ModifiedChanged;
-    }
-
-    public interface IViewManageable
-    {
-    }
-
-    public class ManageViewDialog
-    {
-        public void Execute(ViewManager manager) { throw new NotImplementedException(); }
-    }
-
-    public class ManageViewsEventArgs : System.EventArgs
-    {
-        public ManageViewsEventArgs(bool handled) { }
-        public bool Handled { get; set; }
-    }
-
-    public class SaveAsEventArgs : System.EventArgs
-    {
-        public string Input { get; set; }
-        public bool IsValid { get; set; }
-    }
-
-    public class SystemViewEditor
-    {
-        public event EventHandler<SaveAsEventArgs> AcceptInput;
-        public bool ExecuteManagedView(IManagedView view) { throw new NotImplementedException(); }
-        public string Value { get; set; }
-        public int MetaDataID { get; set; }
-        public int VersionNumber { get; set; }
-    }
-
     public class TableLayoutOrganizer : Component
     {
         public TableLayoutOrganizer(IContainer container) { }
         public bool IsSettingTabIndexes { get; set; }
     }
-
-    public class ViewDefinition
-    {
-        public int MaxRows { get; set; }
-        public string TableName { get; set; }
-        public FieldObjectCollection KeyFields { get; set; }
-    }
-
-    public class ViewDefinitionCollection
-    {
-        public void Add(ViewDefinition definition) { throw new NotImplementedException(); }
-    }
-
-    public enum ViewDisplayType { Pivot, NewPage, ByPage, Print, Chart, KpiPointInTimeChart, KpiTrendGrid }
-
-    public class ViewEventArgs : System.EventArgs
-    {
-        public IManagedView View { get; set; }
-    }
-
-    public enum ViewManagementType { None }
-
-    public class ViewManager : Component
-    {
-        public ViewManager(IContainer container) { }
-        public int MaxUserViewsCount { get; set; }
-        public bool AllowViewCaching { get; set; }
-        public Credentials Credentials { get; set; }
-        public IViewManageable ManagedControl { get; set; }
-        public IManagedView ActiveView { get; set; }
-        public List<IManagedView> Views { get; set; }
-        public void Initialize(object parameter, string viewKey, Credentials credentials) { throw new NotImplementedException(); }
-        public void FinalizeViews() { throw new NotImplementedException(); }
-        public bool DoSaveViewAs(IManagedView view, string name, ViewType type, bool flag) { throw new NotImplementedException(); }
-        public bool SaveView() { throw new NotImplementedException(); }
-        public void SaveViewAs() { throw new NotImplementedException(); }
-        public void AbandonViewChanges() { throw new NotImplementedException(); }
-        public bool Contains(string module, string name, ViewType type, ViewDisplayType displayType) { throw new NotImplementedException(); }
-        public event EventHandler Initialized;
-        public event EventHandler<ViewEventArgs> ViewAdded;
-        public event EventHandler<ViewEventArgs> ViewChanged;
-        public event EventHandler<ViewEventArgs> ViewRenamed;
-        public event EventHandler<ViewEventArgs> ViewRemoved;
-        public event EventHandler<ViewEventArgs> ViewModified;
-    }
-
-    public enum ViewType { Standard, ByPage, PivotGrid, System, User }
 
 }

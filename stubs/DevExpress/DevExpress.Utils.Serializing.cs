@@ -126,12 +126,21 @@ namespace DevExpress.Utils.Serializing
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>A stream holding the bytes that can still be written to (its owner may reuse it).</summary>
+        private static MemoryStream ExpandableStream(byte[] bytes)
+        {
+            MemoryStream stream = new MemoryStream();
+            stream.Write(bytes, 0, bytes.Length);
+            stream.Position = 0;
+            return stream;
+        }
+
         public static object FromText(string text, Type type)
         {
             if (text == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
             if (type == typeof(string)) return text;
             if (type.IsEnum) return Enum.Parse(type, text);
-            if (typeof(MemoryStream).IsAssignableFrom(type)) return new MemoryStream(Convert.FromBase64String(text));
+            if (typeof(MemoryStream).IsAssignableFrom(type)) return ExpandableStream(Convert.FromBase64String(text));
             if (type == typeof(DateTime)) return DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }

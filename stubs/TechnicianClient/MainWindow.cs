@@ -1,18 +1,22 @@
 // Stand-in for the BrariVan Technician Client host program: its main window.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
+using BrariVan.Application.TechnicianClient.AddIn.Dashboard;
 
 namespace BrariVan.Application.TechnicianClient
 {
     /// <summary>
     /// The main window: the menu bar (File with New, Edit, View, Help), the tool strip area, the navigation bar
     /// (module buttons and the active explorer's navigation panel) and the content area (the explorer's browse control).
+    /// Help > Guided Tasks starts the host's guided tasks in their modules' explorers; the window is the host of the
+    /// steps a module's panel hands over to it.
     /// </summary>
-    public class MainWindow : BrariVanForm
+    public class MainWindow : BrariVanForm, IGuidedStepHost
     {
         private readonly BrariVanMenuStrip _menuStrip = new BrariVanMenuStrip();
         private readonly FlowLayoutPanel _toolStripArea = new FlowLayoutPanel();
@@ -101,11 +105,58 @@ namespace BrariVan.Application.TechnicianClient
                 BrariVanApplicationExplorer explorer = TDE.ActiveExplorer as BrariVanApplicationExplorer;
                 if (explorer != null) explorer.OnHelp(this, EventArgs.Empty);
             };
+            MenuBarItem guidedTasks = help.Add("Help.GuidedTasks", 0);
+            foreach (GuidedTask task in GuidedTasks())
+            {
+                GuidedTask guidedTask = task;
+                MenuBarItem item = guidedTasks.Add("Help.GuidedTasks." + task.Name, task.CaptionMetadataId);
+                item.Click += delegate { StartGuidedTask(guidedTask); };
+                // A task can start only where its module is loaded.
+                ((ToolStripMenuItem)guidedTasks.WindowsTag).DropDownOpening += delegate
+                {
+                    ((ToolStripItem)item.WindowsTag).Enabled = _navigationBar[guidedTask.ModuleName] != null;
+                };
+            }
             help.Add("Help.About", 0).Click += delegate
             {
                 TDE.ShowDialog(TDE.ProductName + Environment.NewLine + "Stand-in host of the Dashboard add-in.", TDE.ProductName);
             };
         }
+
+        /// <summary>The host's guided tasks (added to GuidedTaskManager.Tasks once).</summary>
+        private static IEnumerable<GuidedTask> GuidedTasks()
+        {
+            List<GuidedTask> tasks = GuidedTaskManager.Instance.Tasks;
+            if (tasks.Find(task => task.Name == "ViewDashboard") == null)
+            {
+                GuidedTask viewDashboard = new GuidedTask("ViewDashboard", 3878, DashboardModule.Key);
+                viewDashboard.AddStep(new GuidedStep("SelectWorkOrderActivityFromMenu", 3879, 3880, 3881));
+                viewDashboard.AddStep(new GuidedStep("SelectHelpDeskFromMenu", 3882, 3883, 3884));
+                viewDashboard.AddStep(new GuidedStep("SelectSystemViewsFromMenu", 3885, 3886, 3887));
+                viewDashboard.AddStep(new GuidedStep("SelectOverdueWorkOrdersFromMenu", 3888, 3889, 3890));
+                tasks.Add(viewDashboard);
+            }
+            return tasks.ToArray();
+        }
+
+        /// <summary>Shows the explorer of the task's module and starts the task in its browse control.</summary>
+        private void StartGuidedTask(GuidedTask task)
+        {
+            NavigationBarItem item = _navigationBar[task.ModuleName];
+            if (item == null || Console == null) return;
+            Console.ActivateModule(item.Module);
+            IGuidedStepHost host = Console.ActiveExplorer == null ? null : Console.ActiveExplorer.BrowseControl as IGuidedStepHost;
+            if (host != null) GuidedTaskManager.Instance.StartTask(task, host);
+        }
+
+        void IGuidedStepHost.PerformStep(GuidedStep guidedStep) { }
+
+        BalloonDescriptor IGuidedStepHost.RegisterStepHandlers(GuidedStep guidedStep)
+        {
+            return new BalloonDescriptor(_contentArea, AnchorPosition.TopCenter, Point.Empty, BeakPosition.Bottom);
+        }
+
+        IGuidedStepHost IGuidedStepHost.UnregisterStepHandlers(GuidedStep guidedStep) { return null; }
 
         private void AddEditItem(MenuBarItem edit, string key, Keys shortcut, Action<TextBoxBase> action)
         {

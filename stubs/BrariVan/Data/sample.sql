@@ -99,12 +99,17 @@ INSERT INTO kpi_measure (table_name, field_name, aggregated_field_name, source_f
     ('WorkOrderTrend',   'TechnicianCount',  'TechnicianId',       'TechnicianId', 'Twist',       'System.Int32',  9114, 4);
 
 -- The saved views of the KPI panel: a system chart and a system pivot view of each definition, one user view.
-INSERT INTO saved_view (id, view_key, module, name, view_type, render_type, table_name, metadata_id, owner_id, display_order) VALUES
-    (1, 'Dashboard.KpiView', 'Help Desk', 'Open Work Orders by Priority', 'System', 'Chart', 'WorkOrderBacklog', 9201, NULL, 1),
-    (2, 'Dashboard.KpiView', 'Help Desk', 'Work Order Backlog Analysis',  'System', 'Pivot', 'WorkOrderBacklog', 9202, NULL, 2),
-    (3, 'Dashboard.KpiView', 'Help Desk', 'Work Orders Opened by Month',  'System', 'Chart', 'WorkOrderTrend',   9203, NULL, 3),
-    (4, 'Dashboard.KpiView', 'Help Desk', 'Work Order Trend Analysis',    'System', 'Pivot', 'WorkOrderTrend',   9204, NULL, 4),
-    (5, 'Dashboard.KpiView', 'Help Desk', 'My Open Work Orders',          'User',   'Chart', 'WorkOrderBacklog', -1,   1,    5);
+-- No layout: the default layout of the view's definition. Overdue Work Orders (the guided task "ViewDashboard"
+-- ends on it) charts the age of the oldest open work order of each technician.
+INSERT INTO saved_view (id, view_key, module, name, view_type, render_type, table_name, metadata_id, owner_id, display_order, layout) VALUES
+    (1, 'Dashboard.KpiView', 'Help Desk', 'Open Work Orders by Priority', 'System', 'Chart', 'WorkOrderBacklog', 9201, NULL, 1, NULL),
+    (6, 'Dashboard.KpiView', 'Help Desk', 'Overdue Work Orders',          'System', 'Chart', 'WorkOrderBacklog', 9205, NULL, 2,
+        '<ChartLayout version="1"><Chart><SeriesTemplate view="SideBySideBarSeriesView" argumentDataMember="Technician">' ||
+        '<ValueDataMember name="MaxDaysOpen" /></SeriesTemplate></Chart></ChartLayout>'),
+    (2, 'Dashboard.KpiView', 'Help Desk', 'Work Order Backlog Analysis',  'System', 'Pivot', 'WorkOrderBacklog', 9202, NULL, 3, NULL),
+    (3, 'Dashboard.KpiView', 'Help Desk', 'Work Orders Opened by Month',  'System', 'Chart', 'WorkOrderTrend',   9203, NULL, 4, NULL),
+    (4, 'Dashboard.KpiView', 'Help Desk', 'Work Order Trend Analysis',    'System', 'Pivot', 'WorkOrderTrend',   9204, NULL, 5, NULL),
+    (5, 'Dashboard.KpiView', 'Help Desk', 'My Open Work Orders',          'User',   'Chart', 'WorkOrderBacklog', -1,   1,    6, NULL);
 
 INSERT INTO resource_string (key, text) VALUES
     ('BrariVanChartControl.ChartType.Bar',           'Bar'),
@@ -124,8 +129,9 @@ INSERT INTO label (metadata_id, text) VALUES
     (1006, 'Refresh'),
     (1007, 'System Views'),
     (1008, 'Public Views'),
-    (1009, 'Point in Time'),
-    (1010, 'Trending'),
+    -- The view bar titles its point-in-time views with label 1010 and its trending views with 1009.
+    (1009, 'Trending'),
+    (1010, 'Point in Time'),
     (1011, 'Current View'),
     (1151, 'Copy to Clipboard'),
     (1154, 'Show Title'),
@@ -143,6 +149,19 @@ INSERT INTO label (metadata_id, text) VALUES
     (3392, 'Delete'),
     (3754, 'See Also'),
     (3878, 'View Dashboard'),
+    -- The steps of the guided task "ViewDashboard": caption, description, instructions.
+    (3879, 'View the Dashboard'),
+    (3880, 'The view bar above the KPI lists the saved views by module.'),
+    (3881, 'Click the Current View menu of the view bar.'),
+    (3882, 'Choose the module'),
+    (3883, 'Each module lists its system views and your own views.'),
+    (3884, 'Point to Help Desk.'),
+    (3885, 'Open the system views'),
+    (3886, 'System views are grouped into point-in-time and trending views.'),
+    (3887, 'Point to System Views.'),
+    (3888, 'Select the KPI'),
+    (3889, 'Overdue Work Orders charts how long the oldest open work order of each technician has waited.'),
+    (3890, 'Click Overdue Work Orders.'),
     (4739, 'Print Preview'),
     (4845, 'Configure Discovery'),
     (4846, 'Discover Assets Now'),
@@ -169,4 +188,5 @@ INSERT INTO label (metadata_id, text) VALUES
     (9201, 'Open Work Orders by Priority'),
     (9202, 'Work Order Backlog Analysis'),
     (9203, 'Work Orders Opened by Month'),
-    (9204, 'Work Order Trend Analysis');
+    (9204, 'Work Order Trend Analysis'),
+    (9205, 'Overdue Work Orders');

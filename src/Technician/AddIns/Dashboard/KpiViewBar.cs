@@ -402,8 +402,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 		private void DoAddView(IManagedView view)
 		{
 			ToolStripMenuItem moduleMenuItem, subMenu;
-			string pitPostFix = "[PIT]" + ViewDisplayType.KpiPointInTimeChart.ToString();
-			string trendPostFix = "[PIT]" + ViewDisplayType.KpiTrendGrid.ToString();
+			string pitPostFix = "[PIT]" + ViewDisplayType.Chart.ToString();
+			string trendPostFix = "[PIT]" + ViewDisplayType.Pivot.ToString();
 			if(!_isSetup)
 				SetUpMenu();
 			if (!_moduleMenuItems.ContainsKey(view.Module))
