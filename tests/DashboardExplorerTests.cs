@@ -62,7 +62,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         }
 
         [Fact]
-        public void SaveAs_AddsAUserViewThatTheHomePageChartsHold_AndRemovingItTakesItOut()
+        public void SaveAs_AddsAUserViewThatTheHomePageChartsHold_RenamingAndRemovingItReachThem()
         {
             using (Dashboard dashboard = Dashboard.Start())
             {
@@ -78,6 +78,9 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                 Assert.Equal(name, held.Name);
                 Assert.Equal(TDE.Credentials.TechnicianId, held.OwnerId);
                 Assert.Contains(((ToolStripMenuItem)dashboard.TopItem.DropDownItems[saved.Module]).DropDownItems.Cast<ToolStripItem>(), item => item.Tag == saved);
+
+                Assert.True(dashboard.ViewManager.RenameView(saved, name + " renamed"));
+                Assert.Equal(name + " renamed", Assert.Single(homePage.Charts, c => c.Id == saved.Id).Name);
 
                 Assert.True(dashboard.ViewManager.RemoveView(saved));
 
