@@ -156,9 +156,8 @@ INSERT INTO label (metadata_id, text) VALUES
     (1006, 'Refresh'),
     (1007, 'System Views'),
     (1008, 'Public Views'),
-    -- The view bar titles its point-in-time views with label 1010 and its trending views with 1009.
-    (1009, 'Trending'),
-    (1010, 'Point in Time'),
+    (1009, 'Point in Time'),
+    (1010, 'Trending'),
     (1011, 'Current View'),
     (1151, 'Copy to Clipboard'),
     (1154, 'Show Title'),

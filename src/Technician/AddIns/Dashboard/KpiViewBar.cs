@@ -52,8 +52,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
 			this._systemItemText = this._localizer[LK.STRTITLE_VIEWS_SYSTEM_DEFAULT];
 			this._publicItemText = this._localizer[LK.STRTITLE_VIEWS_PUBLIC];
-			this._trendingText = this._localizer[LK.STRNAME_POINT_IN_TIME_DATA_TYPE_NAME_LOCAL_KEY];
-			this._pointInTimeText = this._localizer[LK.STRNAME_TRENDEDVALUES_DATA_TYPE_NAME_LOCAL_KEY];
+			this._trendingText = this._localizer[LK.STRNAME_TRENDEDVALUES_DATA_TYPE_NAME_LOCAL_KEY];
+			this._pointInTimeText = this._localizer[LK.STRNAME_POINT_IN_TIME_DATA_TYPE_NAME_LOCAL_KEY];
 			this._isSetup = true;
 		}
 
