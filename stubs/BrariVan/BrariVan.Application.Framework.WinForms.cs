@@ -36,18 +36,93 @@ namespace BrariVan.Application.Framework.WinForms
     {
     }
 
+    /// <summary>
+    /// A dialog that edits one object (its EditableObject). When it loads it opens a DBSession and binds the object
+    /// (BindFormToData). SaveAndClose writes the bound controls' values into the object, calls Persist, commits,
+    /// calls NotifyEditableObjectChanged and closes with OK; CancelAndClose closes with Cancel and saves nothing.
+    /// </summary>
     public class BrariVanDialog : BrariVanForm
     {
-        public BrariVanDialog() { }
-        public BrariVanDialog(object editableObject, EditableObjectChangeType changeType) { }
-        protected object EditableObject { get; set; }
-        protected DBSession DBSession { get; set; }
+        private readonly EditableObjectChangeType _changeType;
+
+        public BrariVanDialog()
+        {
+            StartPosition = FormStartPosition.CenterParent;
+            ShowInTaskbar = false;
+            MinimizeBox = false;
+            MaximizeBox = false;
+        }
+
+        public BrariVanDialog(object editableObject, EditableObjectChangeType changeType) : this()
+        {
+            EditableObject = editableObject;
+            _changeType = changeType;
+        }
+
+        protected object EditableObject { get; private set; }
+
+        /// <summary>The dialog's session, open while the dialog is (for a dialog that edits an object).</summary>
+        protected DBSession DBSession { get; private set; }
+
         protected virtual void BindFormToData() { }
         public virtual void NotifyEditableObjectChanged(EditableObjectChangeType changeType) { }
         public virtual void Persist() { }
-        protected void CancelAndClose() { throw new NotImplementedException(); }
-        protected void SaveAndClose() { throw new NotImplementedException(); }
-        protected void Help() { throw new NotImplementedException(); }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            IWindow main = TDE.ActiveExplorer as IWindow;
+            Form parent = Owner ?? (main == null ? null : main.ParentForm);
+            if (StartPosition == FormStartPosition.CenterParent && parent != null && parent.Visible && parent != this)
+                Location = new Point(parent.Left + (parent.Width - Width) / 2, parent.Top + (parent.Height - Height) / 2);
+            if (EditableObject != null && DBSession == null) DBSession = DBSession.OpenNew(TDE.Credentials).Connect();
+            BindFormToData();
+        }
+
+        protected void CancelAndClose()
+        {
+            DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>Saves the object (a failure is shown, rolled back, and the dialog stays open), then closes with OK.</summary>
+        protected void SaveAndClose()
+        {
+            if (!ValidateChildren()) return;
+            WriteBoundValues(this);
+            try
+            {
+                Persist();
+                DBSession.SaveChanges();
+            }
+            catch (Exception exception)
+            {
+                DBSession.Close();
+                DBSession = DBSession.OpenNew(TDE.Credentials).Connect();
+                TDE.ShowErrorDialog(exception);
+                return;
+            }
+            NotifyEditableObjectChanged(_changeType);
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>Shows the application help at the dialog's help context.</summary>
+        protected void Help()
+        {
+            TechnicianClient.AddIn.Administration.AdministrationAddIn help = TechnicianClient.AddIn.Administration.AdministrationAddIn.Instance;
+            if (help != null) help.ShowApplicationHelpWindow(HelpContextId);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            if (DBSession != null) DBSession.Close();
+        }
+
+        private static void WriteBoundValues(Control control)
+        {
+            foreach (Binding binding in control.DataBindings) binding.WriteValue();
+            foreach (Control child in control.Controls) WriteBoundValues(child);
+        }
     }
 
     public class BrariVanGrid : UserControl
@@ -67,7 +142,7 @@ namespace BrariVan.Application.Framework.WinForms
         public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
         public void LoadComponentSettings() { throw new NotImplementedException(); }
         public void InitializeGrid(Credentials credentials, DataTable table) { throw new NotImplementedException(); }
-        public void SelectViewByName(string viewName) { throw new NotImplementedException(); }
+        public virtual void SelectViewByName(string viewName) { throw new NotImplementedException(); }
     }
 
     public class BrariVanGridLocalizer : GridLocalizer
@@ -128,11 +203,60 @@ namespace BrariVan.Application.Framework.WinForms
         public bool HasPaddingForErrorIcon { get; set; }
     }
 
+    /// <summary>A date-time picker with its caption above it; EditValue is the value it binds.</summary>
     public class BrariVanLabeledDateTimePicker : UserControl
     {
-        public string Caption { get; set; }
-        public DateTime DateTime { get; set; }
-        public string DisplayFormatString { get; set; }
+        private readonly Label _label = new Label();
+        private readonly DateTimePicker _picker = new DateTimePicker();
+        private string _displayFormatString;
+
+        public BrariVanLabeledDateTimePicker()
+        {
+            _label.Dock = DockStyle.Top;
+            _label.Height = 15;
+            _picker.Dock = DockStyle.Top;
+            _picker.Format = DateTimePickerFormat.Custom;
+            _picker.ValueChanged += delegate { if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty); };
+            Controls.Add(_picker);
+            Controls.Add(_label);
+            Height = 36;
+        }
+
+        public string Caption { get { return _label.Text; } set { _label.Text = value; } }
+
+        /// <summary>The value (kept within the dates the picker can show).</summary>
+        public DateTime DateTime
+        {
+            get { return _picker.Value; }
+            set { _picker.Value = value < _picker.MinDate ? _picker.MinDate : value > _picker.MaxDate ? _picker.MaxDate : value; }
+        }
+
+        [Bindable(true)]
+        public object EditValue
+        {
+            get { return _picker.Value; }
+            set { if (value is DateTime) DateTime = (DateTime)value; }
+        }
+
+        public event EventHandler EditValueChanged;
+
+        /// <summary>The format shown: a .NET date-time format ("g": short date and time).</summary>
+        public string DisplayFormatString
+        {
+            get { return _displayFormatString; }
+            set
+            {
+                _displayFormatString = value;
+                string pattern = value;
+                if (value != null && value.Length == 1)
+                {
+                    try { pattern = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetAllDateTimePatterns(value[0])[0]; }
+                    catch (ArgumentException) { }
+                }
+                _picker.CustomFormat = pattern;
+            }
+        }
+
         public string EditFormatString { get; set; }
         public string EditMask { get; set; }
         public ErrorIconAlignment ErrorIconAlignment { get; set; }
@@ -140,9 +264,30 @@ namespace BrariVan.Application.Framework.WinForms
         public bool HasPaddingForErrorIcon { get; set; }
     }
 
+    /// <summary>A multi-line text box with its caption above it; its Text is the text box's.</summary>
     public class BrariVanLabeledMemo : UserControl
     {
-        public string Caption { get; set; }
+        private readonly Label _label = new Label();
+        private readonly TextBox _textBox = new TextBox();
+
+        public BrariVanLabeledMemo()
+        {
+            _label.Dock = DockStyle.Top;
+            _label.Height = 15;
+            _textBox.Multiline = true;
+            _textBox.AcceptsReturn = true;
+            _textBox.ScrollBars = ScrollBars.Vertical;
+            _textBox.Dock = DockStyle.Fill;
+            _textBox.TextChanged += delegate { OnTextChanged(EventArgs.Empty); };
+            Controls.Add(_textBox);
+            Controls.Add(_label);
+        }
+
+        public string Caption { get { return _label.Text; } set { _label.Text = value; } }
+
+        [Browsable(true), Bindable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        public override string Text { get { return _textBox.Text; } set { _textBox.Text = value; } }
+
         public ErrorIconAlignment ErrorIconAlignment { get; set; }
         public string FormKey { get; set; }
         public bool HasPaddingForErrorIcon { get; set; }
@@ -218,17 +363,108 @@ namespace BrariVan.Application.Framework.WinForms
         protected virtual void PreApplyMetadata() { }
     }
 
+    /// <summary>
+    /// The OK, Cancel and Help buttons at the bottom of a dialog. A click raises the button's event, then gives the form
+    /// AcceptResult or CancelResult when set; FormDefaultButtons makes OK and Cancel the form's Enter and Esc buttons.
+    /// </summary>
     public class DialogButtonBar : UserControl
     {
-        public Button CancelButton { get; set; }
+        private readonly FlowLayoutPanel _buttons = new FlowLayoutPanel();
+        private readonly Button _acceptButton = new Button();
+        private readonly Button _cancelButton = new Button();
+        private readonly Button _helpButton = new Button();
+        private readonly MetadataIdCollection _metadataIds = new MetadataIdCollection();
+        private bool _formDefaultButtons;
+
+        public DialogButtonBar()
+        {
+            _acceptButton.Name = "acceptButton";
+            _acceptButton.Text = "OK";
+            _acceptButton.Click += delegate { Raise(AcceptButtonClick); SetResult(AcceptResult); };
+            _cancelButton.Name = "cancelButton";
+            _cancelButton.Text = "Cancel";
+            _cancelButton.Click += delegate { Raise(CancelButtonClick); SetResult(CancelResult); };
+            _helpButton.Name = "helpButton";
+            _helpButton.Text = "Help";
+            _helpButton.Click += delegate { OnHelp(); };
+            _buttons.FlowDirection = FlowDirection.RightToLeft;
+            _buttons.WrapContents = false;
+            _buttons.Dock = DockStyle.Fill;
+            _buttons.Controls.Add(_cancelButton);
+            _buttons.Controls.Add(_acceptButton);
+            _buttons.Controls.Add(_helpButton);
+            Controls.Add(_buttons);
+        }
+
+        public Button CancelButton { get { return _cancelButton; } }
         public DialogResult AcceptResult { get; set; }
         public DialogResult CancelResult { get; set; }
-        public bool FormDefaultButtons { get; set; }
-        public MetadataIdCollection MetadataIds { get; set; }
-        public void ConsolidateMetadataIds() { throw new NotImplementedException(); }
+
+        public bool FormDefaultButtons
+        {
+            get { return _formDefaultButtons; }
+            set { _formDefaultButtons = value; SetFormButtons(); }
+        }
+
+        public MetadataIdCollection MetadataIds { get { return _metadataIds; } }
+
+        /// <summary>Joins the metadata items to the buttons they name (acceptButton, cancelButton, helpButton).</summary>
+        public void ConsolidateMetadataIds()
+        {
+            foreach (MetadataItem item in _metadataIds)
+            {
+                if (item.ThisComponent != null || item.ComponentName == null) continue;
+                Control[] found = _buttons.Controls.Find(item.ComponentName, false);
+                if (found.Length > 0) item.ThisComponent = found[0];
+            }
+        }
+
         public event EventHandler AcceptButtonClick;
         public event EventHandler CancelButtonClick;
         public event EventHandler HelpButtonClick;
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return new Size(Math.Max(MinimumSize.Width, proposedSize.Width), Padding.Vertical + _acceptButton.Height + _acceptButton.Margin.Vertical);
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            SetFormButtons();
+        }
+
+        private void SetFormButtons()
+        {
+            Form form = FindForm();
+            if (!_formDefaultButtons || form == null) return;
+            form.AcceptButton = _acceptButton;
+            form.CancelButton = _cancelButton;
+        }
+
+        private void Raise(EventHandler handler)
+        {
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        private void SetResult(DialogResult result)
+        {
+            Form form = FindForm();
+            if (result != DialogResult.None && form != null) form.DialogResult = result;
+        }
+
+        /// <summary>Raises HelpButtonClick; without a handler shows the application help at the form's help context.</summary>
+        private void OnHelp()
+        {
+            if (HelpButtonClick != null)
+            {
+                HelpButtonClick(this, EventArgs.Empty);
+                return;
+            }
+            BrariVanForm form = FindForm() as BrariVanForm;
+            TechnicianClient.AddIn.Administration.AdministrationAddIn help = TechnicianClient.AddIn.Administration.AdministrationAddIn.Instance;
+            if (form != null && help != null) help.ShowApplicationHelpWindow(form.HelpContextId);
+        }
     }
 
     public class FieldObjectCollection

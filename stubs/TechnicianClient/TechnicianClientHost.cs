@@ -4,12 +4,13 @@ using System;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
 using BrariVan.Application.TechnicianClient.AddIn.Dashboard;
+using BrariVan.Application.TechnicianClient.AddIn.Inventory;
 
 namespace BrariVan.Application.TechnicianClient
 {
     /// <summary>
     /// Starts the Technician Client as its host does: signs the technician in, builds the main window, loads the
-    /// Administration and Dashboard add-ins into its console and activates the first module's explorer (the Home Page).
+    /// Administration, Dashboard and Inventory add-ins into its console and activates the first module's explorer (the Home Page).
     /// The window is built but not shown: the program runs it; a test can look into it.
     /// </summary>
     public sealed class TechnicianClientHost : IDisposable
@@ -42,8 +43,9 @@ namespace BrariVan.Application.TechnicianClient
 
                 host.Console.LoadAddIn(AdministrationAddIn.Key, new AdministrationAddIn());
                 host.Console.LoadAddIn(DashboardAddIn.Key, new DashboardAddIn());
-                // Neither the Help Desk nor the Inventory add-in is loaded.
-                TDE.Integration = new IntegrationInfo();
+                host.Console.LoadAddIn(InventoryAddIn.Key, new InventoryAddIn());
+                // The Help Desk add-in is not loaded.
+                TDE.Integration = new IntegrationInfo { InventoryModule = InventoryAddIn.Instance.InventoryModule };
 
                 if (host.Window.NavigationBar.Items.Count > 0)
                     host.Console.ActivateModule(host.Window.NavigationBar.Items[0].Module);

@@ -139,6 +139,7 @@ INSERT INTO label (metadata_id, text) VALUES
     (2348, 'Refresh Data'),
     (3373, 'Announcement'),
     (3374, 'announcement'),
+    (3377, 'Add Announcement'),
     (3391, 'Posted {0:g} by {1}'),
     (3392, 'Delete'),
     (3754, 'See Also'),
