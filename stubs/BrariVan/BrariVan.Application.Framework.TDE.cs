@@ -49,6 +49,13 @@ namespace BrariVan.Application.Framework.AOM
                 : MessageBox.Show(text, caption, buttons, icon);
         }
 
+        /// <summary>Tells the client that the technician's preferences changed (OnTechPreferencesChanged).</summary>
+        internal static void RaiseTechPreferencesChanged()
+        {
+            EventHandler<TechPreferencesEventArgs> handler = OnTechPreferencesChanged;
+            if (handler != null) handler(null, new TechPreferencesEventArgs());
+        }
+
         /// <summary>True when the explorer is the active one and its window is on the screen.</summary>
         private static bool IsShowing(IExplorer explorer)
         {

@@ -100,6 +100,16 @@ namespace BrariVan.Business.Administration
                     return configuration;
                 }
             }
+
+            public static void SaveTechnicianPreferencesConfiguration(string principalName, TechnicianPreferencesConfiguration configuration)
+            {
+                using (DBSession session = DBSession.OpenNew(null).Connect())
+                {
+                    session.Execute("UPDATE technician SET auto_refresh_home_page = @p0, auto_refresh_interval = @p1 WHERE principal_name = @p2",
+                                    configuration.AutoRefreshHomePage, configuration.AutoRefreshHomePageInterval, principalName);
+                    session.SaveChanges();
+                }
+            }
         }
     }
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BrariVan.Application.Framework.AOM;
+using BrariVan.Business.Administration;
 using BrariVan.Core.BOM.Administration;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Administration
@@ -125,7 +126,10 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Administration
         }
     }
 
-    /// <summary>Opens the signed-in technician's preferences.</summary>
+    /// <summary>
+    /// Opens the signed-in technician's preferences: whether and how often the Home Page refreshes itself. OK saves them
+    /// and tells the client (TDE.OnTechPreferencesChanged).
+    /// </summary>
     [CommandHandler("DisplayUserPreferences")]
     public class DisplayUserPreferencesCommand : ApplicationCommand
     {
@@ -133,10 +137,32 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Administration
 
         protected override void ExecuteCore(object sender, CommandExecutionEventArgs args)
         {
-            string technician = TDE.Session != null ? TDE.Session.ClientFullName : null;
-            StandInWindow.Open("User Preferences", string.IsNullOrEmpty(technician)
-                ? "The user preferences."
-                : "The user preferences of " + technician + ".");
+            string principal = TDE.Session.PrincipalName;
+            TechnicianPreferencesConfiguration preferences = Business.Administration.Administration.ConfigurationManager.GetTechnicianPreferencesConfiguration(principal);
+            using (Form dialog = new Form())
+            {
+                CheckBox autoRefresh = new CheckBox { Name = "autoRefreshCheckBox", Text = "Refresh the Home Page every", Checked = preferences.AutoRefreshHomePage, Location = new Point(12, 14), AutoSize = true };
+                NumericUpDown minutes = new NumericUpDown { Name = "intervalUpDown", Minimum = 1, Maximum = 1440, Location = new Point(200, 12), Width = 60 };
+                minutes.Value = Math.Max(1, Math.Min(1440, preferences.AutoRefreshHomePageInterval));
+                Button ok = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(162, 50) };
+                Button cancel = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(244, 50) };
+                dialog.Text = "User Preferences of " + TDE.Session.ClientFullName;
+                dialog.Name = "UserPreferencesDialog";
+                dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+                dialog.StartPosition = FormStartPosition.CenterParent;
+                dialog.ShowInTaskbar = false;
+                dialog.MinimizeBox = dialog.MaximizeBox = false;
+                dialog.ClientSize = new Size(330, 86);
+                dialog.Controls.AddRange(new Control[] { autoRefresh, minutes, new Label { Text = "minutes", Location = new Point(264, 15), AutoSize = true }, ok, cancel });
+                dialog.AcceptButton = ok;
+                dialog.CancelButton = cancel;
+                IWindow main = TDE.ActiveExplorer as IWindow;
+                if (dialog.ShowDialog(main == null ? null : main.ParentForm) != DialogResult.OK) return;
+                preferences.AutoRefreshHomePage = autoRefresh.Checked;
+                preferences.AutoRefreshHomePageInterval = (int)minutes.Value;
+            }
+            Business.Administration.Administration.ConfigurationManager.SaveTechnicianPreferencesConfiguration(principal, preferences);
+            TDE.RaiseTechPreferencesChanged();
         }
     }
 
