@@ -293,8 +293,45 @@ namespace BrariVan.Application.Framework.WinForms
         public bool HasPaddingForErrorIcon { get; set; }
     }
 
+    /// <summary>
+    /// A link label. Mono's LinkLabel lays out no link in a label lower than a line, nor in text aligned right or centred
+    /// (it puts it outside the label): this one is at least a line high and aligns its text left, fitting its width to
+    /// the text with its right edge (or centre) where it was.
+    /// </summary>
     public class BrariVanLinkLabel : LinkLabel
     {
+        private ContentAlignment _placement = ContentAlignment.TopLeft;
+
+        public override ContentAlignment TextAlign
+        {
+            get { return base.TextAlign; }
+            set
+            {
+                _placement = value;
+                string name = value.ToString();
+                base.TextAlign = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), name.Substring(0, name.IndexOfAny("LCR".ToCharArray(), 1)) + "Left");
+                FitToText();
+            }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            FitToText();
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, AutoSize ? height : Math.Max(height, FontHeight + 4), specified);
+        }
+
+        private void FitToText()
+        {
+            string placement = _placement.ToString();
+            if (AutoSize || placement.EndsWith("Left", StringComparison.Ordinal)) return;
+            int width = PreferredWidth;
+            SetBounds(placement.EndsWith("Right", StringComparison.Ordinal) ? Right - width : Left + (Width - width) / 2, Top, width, Height);
+        }
     }
 
     public class BrariVanNavBarGroup : NavBarGroup
