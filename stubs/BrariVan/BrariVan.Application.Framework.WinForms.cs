@@ -203,7 +203,15 @@ namespace BrariVan.Application.Framework.WinForms
             _grid.DataSource = table;
         }
 
-        public virtual void SelectViewByName(string viewName) { throw new NotImplementedException(); }
+        /// <summary>Shows the view in a small window (the stand-in shows no asset views); its name is its type (System or User) followed by its caption.</summary>
+        public void SelectViewByName(string viewName)
+        {
+            string view = "the view " + viewName;
+            foreach (string type in new[] { "System", "User" })
+                if (viewName.StartsWith(type, StringComparison.Ordinal) && viewName.Length > type.Length)
+                    view = "the " + type.ToLowerInvariant() + " view " + viewName.Substring(type.Length);
+            global::BrariVan.Application.TechnicianClient.AddIn.Administration.StandInWindow.Open("Inventory View", "The inventory's browse grid, showing " + view + ".");
+        }
 
         protected override void OnContextMenuStripChanged(EventArgs e)
         {

@@ -74,7 +74,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Inventory
         }
     }
 
-    /// <summary>The inventory's browse grid: selecting a view names it in a small window.</summary>
+    /// <summary>The inventory's browse grid.</summary>
     public class InventoryBrowseGrid : BrariVanGrid
     {
         public InventoryBrowseGrid()
@@ -85,16 +85,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Inventory
             label.Padding = new Padding(12);
             label.Text = "Inventory: the asset views open from the Home Page's Asset Summary.";
             Controls.Add(label);
-        }
-
-        /// <summary>Shows the view; its name is its type (System or User) followed by its caption.</summary>
-        public override void SelectViewByName(string viewName)
-        {
-            string view = "the view " + viewName;
-            foreach (string type in new[] { "System", "User" })
-                if (viewName.StartsWith(type, StringComparison.Ordinal) && viewName.Length > type.Length)
-                    view = "the " + type.ToLowerInvariant() + " view " + viewName.Substring(type.Length);
-            StandInWindow.Open("Inventory View", "The inventory's browse grid, showing " + view + ".");
         }
     }
 
