@@ -4,11 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using BrariVan.Application.TechnicianClient.AddIn.HelpDesk;
 using BrariVan.Business.Core.Localization;

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 

@@ -1,22 +1,17 @@
 // Stand-in for the BrariVan Technician Client host framework (BrariVan.Application.Framework.WinForms): the members the Dashboard add-in calls.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 
-using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using BrariVan.Application.Framework.AOM;
-using BrariVan.Business.Dashboard;
 using BrariVan.Core.BOM;
 using BrariVan.Core.Credential;
 using BrariVan.Core.DataAccess;
 using BrariVan.Framework.ErrorHandling;
-using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraNavBar;

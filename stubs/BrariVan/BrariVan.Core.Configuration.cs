@@ -1,5 +1,4 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.Configuration): the members the Dashboard add-in calls.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Xml;
-using System.Windows.Forms;
 
 using System.Drawing.Imaging;
 using System.Drawing.Printing;

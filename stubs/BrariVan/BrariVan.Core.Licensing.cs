@@ -1,5 +1,4 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.Licensing): the members the Dashboard add-in calls.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 // Stand-in for DevExpress (DevExpress.LookAndFeel), which no registry here serves: the members the Dashboard add-in calls.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,11 +1,9 @@
 // Stand-in for DevExpress (DevExpress.Utils), which no registry here serves: the members the Dashboard add-in calls.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 
 using System.Drawing.Imaging;

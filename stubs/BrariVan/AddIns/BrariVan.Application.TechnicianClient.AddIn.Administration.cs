@@ -1,8 +1,6 @@
 // Stand-in for the Technician Client's Administration add-in (BrariVan.Application.TechnicianClient.AddIn.Administration): the members the Dashboard add-in calls.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -11,7 +9,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using BrariVan.Application.Framework.AOM;
-using BrariVan.Business.Administration;
 using BrariVan.Core.BOM.Administration;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Administration

@@ -1,5 +1,4 @@
 // Stand-in for the Technician Client's HelpDesk add-in (BrariVan.Application.TechnicianClient.AddIn.HelpDesk): the members the Dashboard add-in calls.
-using System;
 using System.Data;
 
 using BrariVan.Application.Framework.AOM;

@@ -1,5 +1,4 @@
 // Stand-in for the Technician Client's Inventory add-in (BrariVan.Application.TechnicianClient.AddIn.Inventory): the members the Dashboard add-in calls.
-using System;
 using System.Windows.Forms;
 
 using BrariVan.Application.Framework.AOM;
