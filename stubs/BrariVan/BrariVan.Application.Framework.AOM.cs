@@ -7,8 +7,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 
-using System.Drawing.Printing;
-using BrariVan.Application.TechnicianClient.AddIn.HelpDesk;
 using BrariVan.Business.Core.Localization;
 using BrariVan.Core.Configuration;
 using BrariVan.Core.Credential;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using System.Drawing.Printing;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Core.BOM;
 using BrariVan.Core.Credential;

@@ -1,14 +1,6 @@
 // Stand-in for the maker's business and data layer (BrariVan.Core.Configuration): the members the Dashboard add-in calls.
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Xml;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 
 namespace BrariVan.Core.Configuration
 {

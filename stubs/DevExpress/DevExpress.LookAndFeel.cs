@@ -1,14 +1,4 @@
 // Stand-in for DevExpress (DevExpress.LookAndFeel), which no registry here serves: the members the Dashboard add-in calls.
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 
 namespace DevExpress.LookAndFeel
 {

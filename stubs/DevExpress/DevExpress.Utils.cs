@@ -1,13 +1,6 @@
 // Stand-in for DevExpress (DevExpress.Utils), which no registry here serves: the members the Dashboard add-in calls.
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
 using System.Drawing;
-using System.Windows.Forms;
-
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 
 namespace DevExpress.Utils
 {

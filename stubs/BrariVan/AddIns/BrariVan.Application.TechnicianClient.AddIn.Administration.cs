@@ -1,15 +1,8 @@
 // Stand-in for the Technician Client's Administration add-in (BrariVan.Application.TechnicianClient.AddIn.Administration): the members the Dashboard add-in calls.
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
 
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 using BrariVan.Application.Framework.AOM;
-using BrariVan.Core.BOM.Administration;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Administration
 {
