@@ -29,13 +29,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         {
             TestDatabase.Use();
             TDE.SignIn();
-            typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             TDE.AddIns.Add(DashboardAddIn.Key, _addIn);
             _addIn.Initialize();
             _addIn.LoadModules();
             // The licence check keeps the Dashboard module out; the test puts it in as a licensed start would.
-            typeof(DashboardAddIn).GetField("_dashboardModule", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(_addIn, new DashboardModule(_addIn));
+            TestDatabase.InstallDashboardModule(_addIn);
             _kpiControl.Dock = DockStyle.Fill;
             _form.Size = new System.Drawing.Size(900, 600);
             _form.Controls.Add(_kpiControl);
@@ -52,7 +51,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             _form.Dispose();
             _addIn.Dispose();
             TDE.AddIns.Remove(DashboardAddIn.Key);
-            typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestDatabase.ForgetAddIn();
         }
 
         [Fact]

@@ -194,16 +194,14 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         /// <summary>The host started for the sample database's administrator, with the Dashboard module installed and its explorer active.</summary>
         private sealed class Dashboard : IDisposable
         {
-            private static readonly FieldInfo AddInInstance = typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-            private readonly string _settingsFile = Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            private readonly string _settingsFile = TestDatabase.NewSettingsFile();
 
             private Dashboard()
             {
                 BrariVanSettingsProvider.SettingsFilePath = _settingsFile;
-                AddInInstance.SetValue(null, null);
+                TestDatabase.ForgetAddIn();
                 Host = TechnicianClientHost.Start(null);
-                Module = new DashboardModule(DashboardAddIn.Instance);
-                typeof(DashboardAddIn).GetField("_dashboardModule", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DashboardAddIn.Instance, Module);
+                Module = TestDatabase.InstallDashboardModule(DashboardAddIn.Instance);
                 Host.Console.LoadModule(Module);
                 Host.Console.ActivateModule(Module);
                 Explorer = (DashboardExplorer)Host.Console.GetExplorer(Module);
@@ -243,7 +241,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                 GuidedTaskManager.Instance.CancelCurrentTask();
                 Host.Dispose();
                 Module.Dispose();
-                AddInInstance.SetValue(null, null);
+                TestDatabase.ForgetAddIn();
                 File.Delete(_settingsFile);
             }
         }

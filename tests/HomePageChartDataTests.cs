@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using BrariVan.Application.Framework.AOM;
-using BrariVan.Core.BOM.Common;
 using BrariVan.Core.DataAccess;
 using Xunit;
 
@@ -18,7 +17,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         {
             TestDatabase.Use();
             TDE.SignIn();
-            typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             TDE.AddIns.Add(DashboardAddIn.Key, _addIn);
             _addIn.Initialize();
             _addIn.LoadModules();
@@ -28,7 +27,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         {
             _addIn.Dispose();
             TDE.AddIns.Remove(DashboardAddIn.Key);
-            typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestDatabase.ForgetAddIn();
         }
 
         [Fact]

@@ -21,9 +21,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         public void TopChart_ShowsTheConfiguredQuery_AndTheViewTheUserChoosesIsTheTopChartOfTheNextStart()
         {
             TestDatabase.Use();
-            string settingsFile = Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            string settingsFile = TestDatabase.NewSettingsFile();
             BrariVanSettingsProvider.SettingsFilePath = settingsFile;
-            FieldInfo addInInstance = typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
             List<DataRow> workOrders;
             using (DBSession session = DBSession.OpenNew(null).Connect())
             {
@@ -34,7 +33,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             Dictionary<string, double> openByPriority = open.GroupBy(w => (string)w["priority"]).ToDictionary(g => g.Key, g => (double)g.Count());
             Dictionary<string, double> mineByCategory;
             string chosen;
-            addInInstance.SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             try
             {
                 using (TechnicianClientHost host = TechnicianClientHost.Start(null))
@@ -54,7 +53,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 
                     Assert.Equal(mineByCategory, Points(topChart));
                 }
-                addInInstance.SetValue(null, null);
+                TestDatabase.ForgetAddIn();
 
                 using (TechnicianClientHost host = TechnicianClientHost.Start(null))
                 {
@@ -65,7 +64,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             }
             finally
             {
-                addInInstance.SetValue(null, null);
+                TestDatabase.ForgetAddIn();
                 File.Delete(settingsFile);
             }
         }

@@ -77,7 +77,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         [Fact]
         public void EditPreferences_HidesALine_ChangesAMissingCount_AndIsKeptForTheNextStart()
         {
-            string settings = Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            string settings = TestDatabase.NewSettingsFile();
             MissingTimeFrame month = new MissingTimeFrameCollection()[2];
             int missing = Convert.ToInt32(Query("SELECT COUNT(*) FROM asset WHERE discovered_date IS NOT NULL AND reconciled = 1 " +
                                                 "AND last_discovered_date < @p0", month.MissingDate).Rows[0][0]);
@@ -131,10 +131,9 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         private static void WithHomePage(string technician, Action<TechnicianClientHost, HomePagePanel> test, string settings = null)
         {
             TestDatabase.Use();
-            string settingsFile = settings ?? Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            string settingsFile = settings ?? TestDatabase.NewSettingsFile();
             BrariVanSettingsProvider.SettingsFilePath = settingsFile;
-            FieldInfo addInInstance = typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-            addInInstance.SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             try
             {
                 using (TechnicianClientHost host = TechnicianClientHost.Start(technician))
@@ -151,7 +150,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             finally
             {
                 TDE.AnswerDialogs = null;
-                addInInstance.SetValue(null, null);
+                TestDatabase.ForgetAddIn();
                 if (settings == null) File.Delete(settingsFile);
             }
         }

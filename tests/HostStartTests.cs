@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
@@ -18,15 +16,14 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         public void Start_ActivatesTheHomePage_JoinsItsAddAnnouncementItems_AndShowsATechnicianNoSeeAlsoItems()
         {
             TestDatabase.Use();
-            string settingsFile = Path.Combine(Path.GetTempPath(), "brarivan-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            string settingsFile = TestDatabase.NewSettingsFile();
             BrariVanSettingsProvider.SettingsFilePath = settingsFile;
             string technician;
             using (DBSession session = DBSession.OpenNew(null).Connect())
             {
                 technician = (string)session.Scalar("SELECT principal_name FROM technician WHERE is_administrator = 0 ORDER BY id LIMIT 1");
             }
-            FieldInfo addInInstance = typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-            addInInstance.SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             try
             {
                 using (TechnicianClientHost host = TechnicianClientHost.Start(technician))
@@ -58,7 +55,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             }
             finally
             {
-                addInInstance.SetValue(null, null);
+                TestDatabase.ForgetAddIn();
                 File.Delete(settingsFile);
             }
         }

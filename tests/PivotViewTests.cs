@@ -29,12 +29,11 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             TDE.SignIn();
             TDE.IsRunning = true;
             TDE.AnswerDialogs = (text, caption, buttons, icon) => { _dialogs.Add(text); return DialogResult.OK; };
-            typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             TDE.AddIns.Add(DashboardAddIn.Key, _addIn);
             _addIn.Initialize();
             _addIn.LoadModules();
-            DashboardModule module = new DashboardModule(_addIn);
-            typeof(DashboardAddIn).GetField("_dashboardModule", Private).SetValue(_addIn, module);
+            DashboardModule module = TestDatabase.InstallDashboardModule(_addIn);
             module.Initialize();
             HelpDeskAddIn helpDesk = new HelpDeskAddIn();
             helpDesk.LoadModules();
@@ -48,7 +47,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             _form.Dispose();
             _addIn.Dispose();
             TDE.AddIns.Remove(DashboardAddIn.Key);
-            typeof(DashboardAddIn).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            TestDatabase.ForgetAddIn();
             TDE.AnswerDialogs = null;
             TDE.IsRunning = _wasRunning;
         }
