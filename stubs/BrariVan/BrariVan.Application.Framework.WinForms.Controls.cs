@@ -173,9 +173,6 @@ namespace BrariVan.Application.Framework.WinForms
 
         public BrariVanForm ParentBrariVanForm { get { return FindForm() as BrariVanForm; } }
 
-        /// <summary>True once the panel has been bound to its data.</summary>
-        public bool IsBound { get { return _bound; } }
-
         protected virtual void BeginApplyMetadata() { }
         protected virtual void EndApplyMetadata() { }
         protected virtual void PreBindPanelToData() { }
@@ -280,8 +277,6 @@ namespace BrariVan.Application.Framework.WinForms
         }
 
         public override BrariVanToolStrip ToolStrip { get { return _toolStrip; } }
-
-        public string SearchText { get { return _searchText.Text; } }
 
         public event EventHandler Search;
 

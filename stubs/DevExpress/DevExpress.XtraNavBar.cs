@@ -239,8 +239,6 @@ namespace DevExpress.XtraNavBar
         internal NavBarHitInfo(NavBarGroup group, NavBarItemLink link) { Group = group; Link = link; }
         public NavBarGroup Group { get; private set; }
         public NavBarItemLink Link { get; private set; }
-        public bool InGroupCaption { get { return Group != null && Link == null; } }
-        public bool InLink { get { return Link != null; } }
     }
 
     public class NavBarGroup

@@ -76,17 +76,6 @@ namespace DevExpress.XtraPivotGrid.Customization
         /// <summary>The pivot grid whose fields this form lists.</summary>
         public PivotGridControl PivotGrid { get { return _pivot; } }
 
-        /// <summary>The hidden fields the list shows.</summary>
-        public PivotGridField[] HiddenFields
-        {
-            get
-            {
-                PivotGridField[] fields = new PivotGridField[_list.Items.Count];
-                _list.Items.CopyTo(fields, 0);
-                return fields;
-            }
-        }
-
         /// <summary>Lists the pivot's hidden fields again.</summary>
         public void RefreshFields()
         {
