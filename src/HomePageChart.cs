@@ -47,6 +47,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             _chartViewComboBox.Name = "chartViewComboBox";
             _chartViewComboBox.Dock = DockStyle.Top;
             _chartViewComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            _chartViewComboBox.DisplayMember = "Name";
             _chartViewComboBox.DropDown += chartViewComboBox_DropDown;
             _chartViewComboBox.SelectionChangeCommitted += chartViewComboBox_SelectionChangeCommitted;
             _chartViewComboBox.DropDownClosed += chartViewComboBox_SelectionChangeCommitted;
@@ -207,7 +208,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         }
 
         /// <summary>
-        /// Lists the chart views by name and selects the active one.
+        /// Lists the chart views (shown by name) and selects the active one.
         /// </summary>
         private void FillChartViews()
         {
@@ -217,7 +218,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                 _chartViewComboBox.Items.Clear();
                 foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
                 {
-                    int index = _chartViewComboBox.Items.Add(chartView.Name);
+                    int index = _chartViewComboBox.Items.Add(chartView);
                     if (GetChartViewName(chartView) == _activeView)
                     {
                         _chartViewComboBox.SelectedIndex = index;
@@ -238,13 +239,13 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void chartViewComboBox_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            GridViewCollection charts = DashboardAddIn.Instance.HomePageModule.Charts;
-            if (_chartViewComboBox.SelectedIndex < 0 || _chartViewComboBox.SelectedIndex >= charts.Count)
+            GridView chartView = _chartViewComboBox.SelectedItem as GridView;
+            if (chartView == null)
             {
                 return;
             }
             // Closing the list (which is where some runtimes leave a choice made with the keyboard) may change nothing.
-            string chosen = GetChartViewName(charts[_chartViewComboBox.SelectedIndex]);
+            string chosen = GetChartViewName(chartView);
             if (chosen == _activeView)
             {
                 return;

@@ -117,6 +117,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             Assert.Equal(mine.Select(w => (string)w["priority"]).Distinct().OrderBy(s => s), Chart(view).GetDisplayedSeries().Select(s => s.Name).OrderBy(s => s));
             Assert.Contains("filtered by", Description(view));
 
+            // No second grouping: the series are the categories themselves, as in a view's default layout.
+            ComboBox second = ((BrariVanLabeledComboBox)view.Controls.Find("secondGroupComboBox", true).Single()).ComboBox;
+            Choose(view, "secondGroupComboBox", second.GetItemText(second.Items[0]));
+            Assert.Equal(byCategory.Keys.OrderBy(s => s), Chart(view).GetDisplayedSeries().Select(s => s.Name).OrderBy(s => s));
+            Assert.Equal(byCategory, Points(view));
+
             Choose(view, "chartTypeComboBox", "Pie");
             Choose(view, "firstGroupComboBox", "Status");
             Assert.True(view.Modified);

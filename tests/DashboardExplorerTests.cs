@@ -12,6 +12,7 @@ using BrariVan.Core.BOM.Common;
 using TimeSliceValue = BrariVan.Core.BOM.Dashboard.TimeSlice;
 using BrariVan.Core.DataAccess;
 using DevExpress.XtraNavBar;
+using BrariVan.Core.Localization;
 using Xunit;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
@@ -44,6 +45,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                     // Point-in-time system views under their heading, then the trending ones; the user's own views below.
                     Assert.Equal(new[] { module + "PointInTimeMenuItem" }.Concat(names("System", "PointInTime"))
                         .Concat(new[] { module + "TrendingMenuItem" }).Concat(names("System", "Trending")), system);
+                    Assert.Equal(DashboardAddIn.Instance.Localizer[LK.STRNAME_POINT_IN_TIME_DATA_TYPE_NAME_LOCAL_KEY], systemItem.DropDownItems[module + "PointInTimeMenuItem"].Text);
+                    Assert.Equal(DashboardAddIn.Instance.Localizer[LK.STRNAME_TRENDEDVALUES_DATA_TYPE_NAME_LOCAL_KEY], systemItem.DropDownItems[module + "TrendingMenuItem"].Text);
                     Assert.Equal(names("User", null), moduleItem.DropDownItems.Cast<ToolStripItem>()
                         .Where(item => item.Tag is IManagedView).Select(item => ((IManagedView)item.Tag).ViewCaption));
                 }

@@ -48,7 +48,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                     GridView mine = DashboardAddIn.Instance.HomePageModule.Charts.Single(v => v.Name == "My Open Work Orders");
                     chosen = mine.Module + mine.Type + mine.Name + mine.RenderType;
                     typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(views, new object[] { EventArgs.Empty });
-                    views.SelectedItem = mine.Name;
+                    views.SelectedItem = mine;
                     typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(views, new object[] { EventArgs.Empty });
 
                     Assert.Equal(mineByCategory, Points(topChart));

@@ -116,7 +116,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             object priority = cell.GetFieldValue(pivot.Fields["Priority"]);
             pivot.Cells.FocusedCell = new System.Drawing.Point(cell.ColumnIndex, cell.RowIndex);
 
-            Field<ToolStripItem>(pivot.Parent, "drillAcrossToolStripMenuItem").PerformClick();
+            // The pivot's own context menu, as a right click on the cell opens it.
+            pivot.ContextMenuStrip.Items["drillAcrossToolStripMenuItem"].PerformClick();
 
             DrillAcrossForm form = OpenForms.OfType<DrillAcrossForm>().Single();
             BrariVanGrid grid = Field<BrariVanGrid>(form, "drillAcrossGrid");

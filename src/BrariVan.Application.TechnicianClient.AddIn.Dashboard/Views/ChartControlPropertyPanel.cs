@@ -134,8 +134,13 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Classes
             {
                 DashboardViewDefinition definition = GetViewDefinition();
                 Filter = new Filter(BrariVanChartControl.Filter, BrariVanChartControl.FilterString);
+                _layoutPanel.Enabled = definition != null;
                 if (definition == null)
                 {
+                    foreach (BrariVanLabeledComboBox comboBox in _layoutPanel.Controls)
+                    {
+                        comboBox.ComboBox.Items.Clear();
+                    }
                     ActiveFirstGroup = ActiveSecondGroup = null;
                     ActiveMeasure = null;
                     ActiveTimePeriod = null;
