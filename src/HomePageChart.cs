@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.IO;
@@ -181,9 +182,23 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             return chartView.Module + chartView.Type + chartView.Name + chartView.RenderType;
         }
 
+        /// <summary>
+        /// Gets the home page module's chart views: the Dashboard hands on every view it saves, pivot views too.
+        /// </summary>
+        private static IEnumerable<GridView> ChartViews()
+        {
+            foreach (GridView view in DashboardAddIn.Instance.HomePageModule.Charts)
+            {
+                if (Equals(view.RenderType, ViewDisplayType.Chart))
+                {
+                    yield return view;
+                }
+            }
+        }
+
         private static GridView FindChartView(string name)
         {
-            foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
+            foreach (GridView chartView in ChartViews())
             {
                 if (GetChartViewName(chartView) == name)
                 {
@@ -216,7 +231,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             try
             {
                 _chartViewComboBox.Items.Clear();
-                foreach (GridView chartView in DashboardAddIn.Instance.HomePageModule.Charts)
+                foreach (GridView chartView in ChartViews())
                 {
                     int index = _chartViewComboBox.Items.Add(chartView);
                     if (GetChartViewName(chartView) == _activeView)

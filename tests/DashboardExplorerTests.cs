@@ -12,6 +12,7 @@ using BrariVan.Core.BOM.Common;
 using TimeSliceValue = BrariVan.Core.BOM.Dashboard.TimeSlice;
 using BrariVan.Core.DataAccess;
 using DevExpress.XtraNavBar;
+using DevExpress.XtraPivotGrid;
 using BrariVan.Core.Localization;
 using Xunit;
 
@@ -82,6 +83,21 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                 Assert.Equal(TDE.Credentials.TechnicianId, held.OwnerId);
                 Assert.Contains(((ToolStripMenuItem)dashboard.TopItem.DropDownItems[saved.Module]).DropDownItems.Cast<ToolStripItem>(), item => item.Tag == saved);
 
+                // A pivot view saved as a user view too: the home page charts offer the chart views only.
+                ToolStripItem pivotItem = dashboard.SystemViewItems("Help Desk").First(item => item.Name.EndsWith("Pivot"));
+                pivotItem.PerformClick();
+                Assert.True(dashboard.ViewManager.DoSaveViewAs((IManagedView)pivotItem.Tag, name + " pivot", ViewType.User, false));
+                IManagedView savedPivot = dashboard.ViewManager.ActiveView;
+                HomePageExplorer homePageExplorer = (HomePageExplorer)dashboard.Host.Console.GetExplorer(homePage);
+                foreach (ComboBox chooser in homePageExplorer.HomePagePanel.Controls.Find("chartViewComboBox", true))
+                {
+                    typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chooser, new object[] { EventArgs.Empty });
+                    List<int> offered = chooser.Items.Cast<GridView>().Select(v => v.Id).ToList();
+                    Assert.Contains(saved.Id, offered);
+                    Assert.DoesNotContain(savedPivot.Id, offered);
+                }
+                Assert.True(dashboard.ViewManager.RemoveView(savedPivot));
+
                 Assert.True(dashboard.ViewManager.RenameView(saved, name + " renamed"));
                 Assert.Equal(name + " renamed", Assert.Single(homePage.Charts, c => c.Id == saved.Id).Name);
 
@@ -90,6 +106,32 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                 Assert.DoesNotContain(homePage.Charts, c => c.Id == held.Id);
                 Assert.DoesNotContain(saved, dashboard.ViewManager.Views);
                 Assert.Equal(0L, dashboard.Query("SELECT COUNT(*) AS n FROM saved_view WHERE id = @p0", held.Id).Rows[0]["n"]);
+            }
+        }
+
+        [Fact]
+        public void DrillAcross_ListsTheWorkOrdersOfTheFocusedCell_AndOpenReachesTheHelpDeskAddInTheHostLoaded()
+        {
+            using (Dashboard dashboard = Dashboard.Start())
+            {
+                ToolStripItem backlogItem = dashboard.SystemViewItems("Help Desk").First(item => item.Name.EndsWith("Pivot"));
+                backlogItem.PerformClick();
+                BrariVanPivotGrid pivot = Descendants((Control)backlogItem.Tag).OfType<BrariVanPivotGrid>().Single();
+                PivotCellEventArgs cell = PivotViewTests.CellsOf(pivot).First(c => c.ColumnValueType == PivotGridValueType.Value);
+                object priority = cell.GetFieldValue(pivot.Fields["Priority"]);
+                pivot.Cells.FocusedCell = new System.Drawing.Point(cell.ColumnIndex, cell.RowIndex);
+
+                // The pivot's own context menu, as a right click on the cell opens it.
+                pivot.ContextMenuStrip.Items["drillAcrossToolStripMenuItem"].PerformClick();
+
+                DrillAcrossForm form = PivotViewTests.OpenForms.OfType<DrillAcrossForm>().Single();
+                BrariVanGrid grid = PivotViewTests.Field<BrariVanGrid>(form, "drillAcrossGrid");
+                var expected = PivotViewTests.WorkOrders().Where(w => (string)w["status"] != "Closed" && Equals(w["priority"], priority)).Select(w => Convert.ToInt32(w["id"]));
+                Assert.Equal(expected.OrderBy(id => id), grid.DataTable.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["WorkOrderId"])));
+
+                grid.FocusRow(1);
+                PivotViewTests.Field<ToolStripItem>(form, "openMenuItem").PerformClick();
+                Assert.Contains(PivotViewTests.OpenForms, f => f.Text == "Work Order " + grid.DataTable.Rows[1]["WorkOrderId"]);
             }
         }
 
@@ -243,6 +285,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             {
                 GuidedTaskManager.Instance.CancelCurrentTask();
                 Host.Dispose();
+                foreach (Form form in PivotViewTests.OpenForms) form.Dispose();
                 Module.Dispose();
                 TestDatabase.ForgetAddIn();
                 File.Delete(_settingsFile);

@@ -7,14 +7,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
-using BrariVan.Application.TechnicianClient.AddIn.HelpDesk;
 using BrariVan.Core.DataAccess;
 using DevExpress.XtraPivotGrid;
 using Xunit;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 {
-    /// <summary>The KPI pivot views (D2) and drill across (D5), on the sample data, behind the licence check.</summary>
+    /// <summary>The KPI pivot views (D2) and drill across (D5; its Open through the host in DashboardExplorerTests), on the sample data, behind the licence check.</summary>
     public class PivotViewTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -35,10 +34,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             _addIn.LoadModules();
             DashboardModule module = TestDatabase.InstallDashboardModule(_addIn);
             module.Initialize();
-            HelpDeskAddIn helpDesk = new HelpDeskAddIn();
-            helpDesk.LoadModules();
-            helpDesk.HelpDeskModule.Initialize();
-            TDE.Integration = new IntegrationInfo { HelpDeskAddIn = helpDesk };
         }
 
         public void Dispose()
@@ -109,28 +104,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         }
 
         [Fact]
-        public void DrillAcross_ListsTheWorkOrdersOfTheFocusedCell_AndOpenNamesTheSelectedOne()
-        {
-            BrariVanPivotGrid pivot = OpenView("WorkOrderBacklog");
-            PivotCellEventArgs cell = CellsOf(pivot).First(c => c.ColumnValueType == PivotGridValueType.Value);
-            object priority = cell.GetFieldValue(pivot.Fields["Priority"]);
-            pivot.Cells.FocusedCell = new System.Drawing.Point(cell.ColumnIndex, cell.RowIndex);
-
-            // The pivot's own context menu, as a right click on the cell opens it.
-            pivot.ContextMenuStrip.Items["drillAcrossToolStripMenuItem"].PerformClick();
-
-            DrillAcrossForm form = OpenForms.OfType<DrillAcrossForm>().Single();
-            BrariVanGrid grid = Field<BrariVanGrid>(form, "drillAcrossGrid");
-            var expected = WorkOrders().Where(w => (string)w["status"] != "Closed" && Equals(w["priority"], priority)).Select(w => Convert.ToInt32(w["id"]));
-            Assert.Equal(expected.OrderBy(id => id), grid.DataTable.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["WorkOrderId"])));
-
-            grid.FocusRow(1);
-            Field<ToolStripItem>(form, "openMenuItem").PerformClick();
-            Assert.Contains(OpenForms, f => f.Text == "Work Order " + grid.DataTable.Rows[1]["WorkOrderId"]);
-            Assert.Empty(_dialogs);
-        }
-
-        [Fact]
         public void DoubleClickOnATrendingViewsCell_SaysDrillAcrossIsNotAvailable()
         {
             BrariVanPivotGrid pivot = OpenView("WorkOrderTrend");
@@ -166,7 +139,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Private).Invoke(combo, new object[] { EventArgs.Empty });
         }
 
-        private static IEnumerable<PivotCellEventArgs> CellsOf(BrariVanPivotGrid pivot)
+        internal static IEnumerable<PivotCellEventArgs> CellsOf(BrariVanPivotGrid pivot)
         {
             for (int row = 0; row < pivot.Cells.RowCount; row++)
                 for (int column = 0; column < pivot.Cells.ColumnCount; column++)
@@ -183,9 +156,9 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                               c => (object)Convert.ToInt32(c.Value));
         }
 
-        private static IEnumerable<Form> OpenForms { get { return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList(); } }
+        internal static IEnumerable<Form> OpenForms { get { return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList(); } }
 
-        private static List<DataRow> WorkOrders()
+        internal static List<DataRow> WorkOrders()
         {
             using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
             {
@@ -193,7 +166,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             }
         }
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, Private).GetValue(owner);
         }

@@ -4,13 +4,14 @@ using System;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.TechnicianClient.AddIn.Administration;
 using BrariVan.Application.TechnicianClient.AddIn.Dashboard;
+using BrariVan.Application.TechnicianClient.AddIn.HelpDesk;
 using BrariVan.Application.TechnicianClient.AddIn.Inventory;
 
 namespace BrariVan.Application.TechnicianClient
 {
     /// <summary>
     /// Starts the Technician Client as its host does: signs the technician in, builds the main window, loads the
-    /// Administration, Dashboard and Inventory add-ins into its console and activates the first module's explorer (the Home Page).
+    /// Administration, Dashboard, Inventory and Help Desk add-ins into its console and activates the first module's explorer (the Home Page).
     /// The window is built but not shown: the program runs it; a test can look into it.
     /// </summary>
     public sealed class TechnicianClientHost : IDisposable
@@ -44,8 +45,8 @@ namespace BrariVan.Application.TechnicianClient
                 host.Console.LoadAddIn(AdministrationAddIn.Key, new AdministrationAddIn());
                 host.Console.LoadAddIn(DashboardAddIn.Key, new DashboardAddIn());
                 host.Console.LoadAddIn(InventoryAddIn.Key, new InventoryAddIn());
-                // The Help Desk add-in is not loaded.
-                TDE.Integration = new IntegrationInfo { InventoryModule = InventoryAddIn.Instance.InventoryModule };
+                host.Console.LoadAddIn(HelpDeskAddIn.Key, new HelpDeskAddIn());
+                TDE.Integration = new IntegrationInfo { HelpDeskAddIn = HelpDeskAddIn.Instance, InventoryModule = InventoryAddIn.Instance.InventoryModule };
 
                 if (host.Window.NavigationBar.Items.Count > 0)
                     host.Console.ActivateModule(host.Window.NavigationBar.Items[0].Module);
