@@ -398,6 +398,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void chart1DataRefreshRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             if (!e.Cancelled)
             {
                 var dataTable = (DataTable) e.Result;
@@ -411,6 +412,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void chart2DataRefreshRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             if (!e.Cancelled)
             {
                 var dataTable = (DataTable) e.Result;
@@ -420,6 +422,16 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             {
                 homePageChart2.RefreshData();
             }
+        }
+
+        /// <summary>Shows the error of a query that failed in a worker; true when it failed.</summary>
+        private static bool ShowWorkerError(RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                TDE.ShowErrorDialog(HomePageModuleErrorCode.RefreshHomePageError, new object[] { e.Error });
+            }
+            return e.Error != null;
         }
 
         private void DoRefreshChart(object sender, DoWorkEventArgs e)
@@ -525,6 +537,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void assetsAuditedFirstTimeWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             assetAuditedFirstTimeCountLabel.Text = ((int) e.Result).ToString();
         }
 
@@ -550,6 +563,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void allAuditedAssetsWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             allAuditedAssetsCountLabel.Text = ((int) e.Result).ToString();
         }
 
@@ -575,6 +589,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void barCodedAssetsMissingWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             barcodedAssetsMissingCountLabel.Text = ((int) e.Result).ToString();
         }
 
@@ -601,6 +616,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void barCodedAssetsNewWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             barcodedAssetsNewCountLabel.Text = ((int) e.Result).ToString();
         }
 
@@ -627,6 +643,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void discoveredAssetsMissingWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             discoveredAssetsMissingCountLabel.Text = ((int) e.Result).ToString();
         }
 
@@ -653,6 +670,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void discoveredAssetsNewWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (ShowWorkerError(e)) return;
             discovedAssetsNewCountLabel.Text = ((int) e.Result).ToString();
         }
 

@@ -29,39 +29,51 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         [Fact]
         public void ViewBar_ListsTheSavedViewsByModule_AndChoosingOneMakesItTheActiveView()
         {
-            using (Dashboard dashboard = Dashboard.Start())
+            // Another module's point-in-time system views, read between the Help Desk's: each module's menu keeps its own order.
+            Execute("INSERT INTO saved_view (id, view_key, module, name, view_type, render_type, table_name, display_order) VALUES " +
+                    "(901, 'Dashboard.KpiView', 'Inventory', 'Backlog Chart', 'System', 'Chart', 'WorkOrderBacklog', 1), " +
+                    "(902, 'Dashboard.KpiView', 'Inventory', 'Backlog Pivot', 'System', 'Pivot', 'WorkOrderBacklog', 1), " +
+                    "(903, 'Dashboard.KpiView', 'Inventory', 'Trend Chart', 'System', 'Chart', 'WorkOrderTrend', 1)");
+            try
             {
-                DataTable saved = dashboard.Query(
-                    "SELECT v.module, v.name, v.view_type, k.kpi_type FROM saved_view v JOIN kpi_definition k ON k.table_name = v.table_name " +
-                    "WHERE v.view_key = 'Dashboard.KpiView' AND (v.owner_id IS NULL OR v.owner_id = @p0) ORDER BY v.display_order, v.id", TDE.Credentials.TechnicianId);
-                foreach (string module in saved.Rows.Cast<DataRow>().Select(r => (string)r["module"]).Distinct())
+                using (Dashboard dashboard = Dashboard.Start())
                 {
-                    ToolStripMenuItem moduleItem = (ToolStripMenuItem)dashboard.TopItem.DropDownItems[module];
-                    ToolStripMenuItem systemItem = (ToolStripMenuItem)moduleItem.DropDownItems[module + "SystemMenuItem"];
-                    List<string> system = systemItem.DropDownItems.Cast<ToolStripItem>()
-                        .Select(item => item.Tag is IManagedView ? ((IManagedView)item.Tag).ViewCaption : item.Name).ToList();
-                    Func<string, string, IEnumerable<string>> names = (type, kpiType) => saved.Rows.Cast<DataRow>()
-                        .Where(r => (string)r["module"] == module && (string)r["view_type"] == type && (kpiType == null || (string)r["kpi_type"] == kpiType))
-                        .Select(r => (string)r["name"]);
-                    // Point-in-time system views under their heading, then the trending ones; the user's own views below.
-                    Assert.Equal(new[] { module + "PointInTimeMenuItem" }.Concat(names("System", "PointInTime"))
-                        .Concat(new[] { module + "TrendingMenuItem" }).Concat(names("System", "Trending")), system);
-                    Assert.Equal(DashboardAddIn.Instance.Localizer[LK.STRNAME_POINT_IN_TIME_DATA_TYPE_NAME_LOCAL_KEY], systemItem.DropDownItems[module + "PointInTimeMenuItem"].Text);
-                    Assert.Equal(DashboardAddIn.Instance.Localizer[LK.STRNAME_TRENDEDVALUES_DATA_TYPE_NAME_LOCAL_KEY], systemItem.DropDownItems[module + "TrendingMenuItem"].Text);
-                    Assert.Equal(names("User", null), moduleItem.DropDownItems.Cast<ToolStripItem>()
-                        .Where(item => item.Tag is IManagedView).Select(item => ((IManagedView)item.Tag).ViewCaption));
+                    DataTable saved = dashboard.Query(
+                        "SELECT v.module, v.name, v.view_type, k.kpi_type FROM saved_view v JOIN kpi_definition k ON k.table_name = v.table_name " +
+                        "WHERE v.view_key = 'Dashboard.KpiView' AND (v.owner_id IS NULL OR v.owner_id = @p0) ORDER BY v.display_order, v.id", TDE.Credentials.TechnicianId);
+                    foreach (string module in saved.Rows.Cast<DataRow>().Select(r => (string)r["module"]).Distinct())
+                    {
+                        ToolStripMenuItem moduleItem = (ToolStripMenuItem)dashboard.TopItem.DropDownItems[module];
+                        ToolStripMenuItem systemItem = (ToolStripMenuItem)moduleItem.DropDownItems[module + "SystemMenuItem"];
+                        List<string> system = systemItem.DropDownItems.Cast<ToolStripItem>()
+                            .Select(item => item.Tag is IManagedView ? ((IManagedView)item.Tag).ViewCaption : item.Name).ToList();
+                        Func<string, string, IEnumerable<string>> names = (type, kpiType) => saved.Rows.Cast<DataRow>()
+                            .Where(r => (string)r["module"] == module && (string)r["view_type"] == type && (kpiType == null || (string)r["kpi_type"] == kpiType))
+                            .Select(r => (string)r["name"]);
+                        // Point-in-time system views under their heading, then the trending ones; the user's own views below.
+                        Assert.Equal(new[] { module + "PointInTimeMenuItem" }.Concat(names("System", "PointInTime"))
+                            .Concat(new[] { module + "TrendingMenuItem" }).Concat(names("System", "Trending")), system);
+                        Assert.Equal(DashboardAddIn.Instance.Localizer[LK.STRNAME_POINT_IN_TIME_DATA_TYPE_NAME_LOCAL_KEY], systemItem.DropDownItems[module + "PointInTimeMenuItem"].Text);
+                        Assert.Equal(DashboardAddIn.Instance.Localizer[LK.STRNAME_TRENDEDVALUES_DATA_TYPE_NAME_LOCAL_KEY], systemItem.DropDownItems[module + "TrendingMenuItem"].Text);
+                        Assert.Equal(names("User", null), moduleItem.DropDownItems.Cast<ToolStripItem>()
+                            .Where(item => item.Tag is IManagedView).Select(item => ((IManagedView)item.Tag).ViewCaption));
+                    }
+
+                    ToolStripItem pivotItem = dashboard.SystemViewItems("Help Desk").First(item => item.Name.EndsWith("Pivot"));
+                    pivotItem.PerformClick();
+
+                    IManagedView pivot = (IManagedView)pivotItem.Tag;
+                    Assert.Same(pivot, dashboard.KpiControl.ActiveView);
+                    Assert.Same(pivot, dashboard.ViewManager.ActiveView);
+                    Assert.Same(dashboard.KpiControl, ((Control)pivot).Parent);
+                    Assert.EndsWith(" - " + pivot.DisplayText, dashboard.TopItem.Text);
+                    Assert.True(((ToolStripMenuItem)pivotItem).Checked);
+                    Assert.True(dashboard.Module.Commands["PrintKpi"].Enabled);
                 }
-
-                ToolStripItem pivotItem = dashboard.SystemViewItems("Help Desk").First(item => item.Name.EndsWith("Pivot"));
-                pivotItem.PerformClick();
-
-                IManagedView pivot = (IManagedView)pivotItem.Tag;
-                Assert.Same(pivot, dashboard.KpiControl.ActiveView);
-                Assert.Same(pivot, dashboard.ViewManager.ActiveView);
-                Assert.Same(dashboard.KpiControl, ((Control)pivot).Parent);
-                Assert.EndsWith(" - " + pivot.DisplayText, dashboard.TopItem.Text);
-                Assert.True(((ToolStripMenuItem)pivotItem).Checked);
-                Assert.True(dashboard.Module.Commands["PrintKpi"].Enabled);
+            }
+            finally
+            {
+                Execute("DELETE FROM saved_view WHERE id IN (901, 902, 903)");
             }
         }
 
@@ -224,6 +236,15 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 
                 Assert.Null(tasks.CurrentStep);
                 Assert.Same(overdue.Tag, dashboard.KpiControl.ActiveView);
+            }
+        }
+
+        private static void Execute(string sql)
+        {
+            using (DBSession session = DBSession.OpenNew(null).Connect())
+            {
+                session.Execute(sql);
+                session.SaveChanges();
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -21,7 +22,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         {
             WithHomePage(null, (host, panel) =>
             {
-                string message = "Printer room closed " + Guid.NewGuid().ToString("N");
+                string message = "Printer room <b>closed</b> " + Guid.NewGuid().ToString("N") + Environment.NewLine + "until noon";
                 ToolStripItem menuItem = (ToolStripItem)host.Window.MainMenu["File"]["File.New"]["File.AddAnnouncement"].WindowsTag;
 
                 WhenShown<AddAnnouncementDialog>(dialog => Fill(dialog, message, "cancelButton"));
@@ -30,10 +31,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 
                 WhenShown<AddAnnouncementDialog>(dialog => Fill(dialog, message, "acceptButton"));
                 menuItem.PerformClick();
-                DataTable saved = Query("SELECT a.id, t.full_name FROM announcement a JOIN technician t ON t.id = a.created_by WHERE message = @p0", message);
+                DataTable saved = Query("SELECT a.id, t.full_name FROM announcement a JOIN technician t ON t.id = a.created_by WHERE message = @p0",
+                                        message.Replace(Environment.NewLine, "<br>"));
                 Assert.Equal(TDE.Session.ClientFullName, saved.Rows.Cast<DataRow>().Single()["full_name"]);
                 string page = Page(panel);
-                Assert.Contains(message, page);
+                // Markup in the message is shown as text; its line break stays one.
+                Assert.Contains(message.Replace("<b>closed</b>", "&lt;b&gt;closed&lt;/b&gt;").Replace(Environment.NewLine, "<br>"), page);
                 Assert.Contains("'delete:" + saved.Rows[0]["id"] + "'", page);
             });
         }
@@ -124,6 +127,36 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 
                 WaitFor(() => Find<Label>(panel, "discovedAssetsNewCountLabel").Text == newAssets);
                 Assert.Contains(message, Page(panel));
+            });
+        }
+
+        [Fact]
+        public void Refresh_WhenTheDatabaseCannotBeReached_ShowsTheErrorOfEachChartAndCount()
+        {
+            WithHomePage(null, (host, panel) =>
+            {
+                List<string> dialogs = new List<string>();
+                TDE.AnswerDialogs = (text, caption, buttons, icon) => { dialogs.Add(text); return DialogResult.OK; };
+                // A database below a file: no query can connect.
+                string unreachable = Path.Combine(typeof(HomePageTests).Assembly.Location, "unreachable.sqlite");
+                try
+                {
+                    // It goes while the preferences dialog is open, and stays gone for View > Refresh.
+                    WhenShown<AssetSummaryPreferencesDialog>(dialog =>
+                    {
+                        DBSession.DatabasePath = unreachable;
+                        Find<Button>(dialog, "acceptButton").PerformClick();
+                    });
+                    DashboardAddIn.Instance.HomePageModule.Commands["EditAssetSummaryPreferences"].Execute(null);
+                    ((ToolStripItem)host.Window.MainMenu["View"]["View.Refresh"].WindowsTag).PerformClick();
+
+                    // The two charts' and the six counts' queries.
+                    WaitFor(() => dialogs.Count(text => text == HomePageModuleErrorCode.RefreshHomePageError.DefaultMessage) == 8);
+                }
+                finally
+                {
+                    TestDatabase.Use();
+                }
             });
         }
 

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
 using BrariVan.Application.Framework.WinForms;
@@ -46,6 +48,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
                         .Single(item => item.Name == "newAnnouncementToolStripMenuItem").PerformClick();
 
                     Assert.Equal(new object[] { addAnnouncement, addAnnouncement, addAnnouncement }, ran);
+
+                    // Disposed as a parent control or IDisposable does it, the tool strip panel leaves the explorer's observers.
+                    CommandObserver observer = explorer.ExplorerCommandObservers["AddAnnouncement"];
+                    int observed = observer.Items.Count;
+                    ((IDisposable)typeof(HomePageExplorer).GetField("_standardToolStripPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(explorer)).Dispose();
+                    Assert.Equal(observed - 2, observer.Items.Count);
 
                     // The technician is no administrator: the See Also group has no items and is hidden.
                     NavBarGroup seeAlso = navBar.Groups["seeAlsoNavBarGroup"];

@@ -74,16 +74,25 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         }
 
         [Fact]
-        public void DistinctCountMeasure_CountsTheDistinctTechniciansOfEachPriority()
+        public void DistinctMeasures_CountTheDistinctTechniciansOfEachPriority_AndTakeTheNewestDaysOpen()
         {
             BrariVanPivotGrid pivot = OpenView("WorkOrderBacklog");
             PivotGridField technicians = pivot.Fields["TechnicianId"];
+            PivotGridField newest = pivot.Fields["MinDaysOpen"];
             pivot.FieldsCustomization();
             pivot.CustomizationForm.AddField(technicians, PivotArea.DataArea);
+            pivot.CustomizationForm.AddField(newest, PivotArea.DataArea);
 
             var expected = WorkOrders().Where(w => (string)w["status"] != "Closed").GroupBy(w => w["priority"])
                 .ToDictionary(g => g.Key, g => (object)g.Select(w => w["technician_id"]).Where(t => t != DBNull.Value).Distinct().Count());
             Assert.Equal(expected, Cells(pivot, pivot.Fields["Priority"], null, technicians));
+            // The DistinctMin measure: taken for each work order (the drill-across key is grouped by) and averaged by priority.
+            using (DBSession session = DBSession.OpenNew(TDE.Credentials).Connect())
+            {
+                Assert.Equal(session.Query("SELECT Priority, AVG(DaysOpen) AS Newest FROM WorkOrderBacklog GROUP BY Priority").Rows.Cast<DataRow>()
+                                 .ToDictionary(r => r["Priority"], r => (object)Convert.ToInt32(r["Newest"])),
+                             Cells(pivot, pivot.Fields["Priority"], null, newest));
+            }
         }
 
         [Fact]
@@ -104,13 +113,17 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         }
 
         [Fact]
-        public void DoubleClickOnATrendingViewsCell_SaysDrillAcrossIsNotAvailable()
+        public void DrillAcrossOnATrendingViewsCell_ByDoubleClickOrContextMenu_SaysItIsNotAvailable()
         {
             BrariVanPivotGrid pivot = OpenView("WorkOrderTrend");
+            PivotCellEventArgs cell = CellsOf(pivot).First();
 
-            typeof(PivotGridControl).GetMethod("RaiseCellDoubleClick", Private).Invoke(pivot, new object[] { CellsOf(pivot).First() });
+            typeof(PivotGridControl).GetMethod("RaiseCellDoubleClick", Private).Invoke(pivot, new object[] { cell });
+            pivot.Cells.FocusedCell = new System.Drawing.Point(cell.ColumnIndex, cell.RowIndex);
+            pivot.ContextMenuStrip.Items["drillAcrossToolStripMenuItem"].PerformClick();
 
-            Assert.Equal(new[] { _addIn.Localizer.GetLabelLocalized(4773, "Drill across is not available for trending views.") }, _dialogs);
+            string notAvailable = _addIn.Localizer.GetLabelLocalized(4773, "Drill across is not available for trending views.");
+            Assert.Equal(new[] { notAvailable, notAvailable }, _dialogs);
             Assert.Empty(OpenForms.OfType<DrillAcrossForm>());
         }
 

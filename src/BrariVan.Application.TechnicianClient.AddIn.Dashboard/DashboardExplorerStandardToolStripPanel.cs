@@ -86,16 +86,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
     public void Dispose()
     {
-      // Clean up panel resources.
-      CleanupPanelResources();
-
-      // Unsubscribe from all commands.
-      SetUpCommands(false);
-
-      // Unsubscribe from all event notifications.
-      SetUpEventHandlers(false);
-
-      _dashBoardExplorer = null;
       base.Dispose();
 
     }
@@ -107,6 +97,20 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
     /// </summary>
     protected override void Dispose(bool disposing)
     {
+      // Once, whether the explorer, the parent control or IDisposable disposes the panel first.
+      if (disposing && _dashBoardExplorer != null)
+      {
+        // Clean up panel resources.
+        CleanupPanelResources();
+
+        // Unsubscribe from all commands.
+        SetUpCommands(false);
+
+        // Unsubscribe from all event notifications.
+        SetUpEventHandlers(false);
+
+        _dashBoardExplorer = null;
+      }
       if (disposing && (components != null))
       {
         components.Dispose();

@@ -454,7 +454,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 					this.innerViewManager.SaveView();
 
 					//Save the local view
-					System.IO.FileStream ms = new System.IO.FileStream(@"C:\Test.xml", System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
+					System.IO.FileStream ms = new System.IO.FileStream(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Test.xml"), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 					ms.Seek(0, System.IO.SeekOrigin.Begin);
 					this.innerViewManager.ActiveView.SaveLayoutToStream(ms, DevExpress.Utils.OptionsLayoutBase.FullLayout);
 					ms.Close();

@@ -59,7 +59,7 @@ namespace DevExpress.XtraPrinting
     public delegate void CreateAreaEventHandler(object sender, CreateAreaEventArgs e);
 
     /// <summary>A one-page document: its detail area is drawn by the CreateDetailArea handlers; previewed or printed.</summary>
-    public class Link
+    public class Link : System.ComponentModel.Component
     {
         /// <summary>Page margins, in hundredths of an inch.</summary>
         private const int Margin = 50;
@@ -160,7 +160,7 @@ namespace DevExpress.XtraPrinting
     }
 
     /// <summary>Holds the documents of the links made for it.</summary>
-    public class PrintingSystem
+    public class PrintingSystem : System.ComponentModel.Component
     {
     }
 

@@ -604,6 +604,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         {
             MemoryStream ms = new MemoryStream();
             _chartControl.ExportToImage(ms, ImageFormat.Bmp);
+            ms.Position = 0;
 
             Bitmap bm = (Bitmap)Bitmap.FromStream(ms);
             Clipboard.SetDataObject(bm);
@@ -910,7 +911,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                 }
 
                 xyDiagram.AxisX.Visible = ShowXLabel;
-                xyDiagram.AxisX.Label.Angle = XAxisAngle;
+                xyDiagram.AxisX.Label.Angle = Rotated ? 0 : XAxisAngle;
             }
         }
 
@@ -1695,10 +1696,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             {
                 try
                 {
-                    FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-                    fs.Seek(0, SeekOrigin.Begin);
-                    RestoreChartFromChartView(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
+                    {
+                        fs.Seek(0, SeekOrigin.Begin);
+                        RestoreChartFromChartView(fs);
+                        fs.Close();
+                    }
 
                 }
                 catch (Exception ex)
@@ -1803,6 +1806,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                 link.ShowPreviewDialog();
 
                 cp.Release();
+                link.Dispose();
+                link.PrintingSystem.Dispose();
 
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using BrariVan.Application.Framework.AOM;
@@ -181,7 +182,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             {
                 userCreatedAnnouncement = (isAdministrator || oAnnouncement.CreatedBy.Name.Equals(clientName));
 
-                createdLink = String.Format(headerItem, oAnnouncement.CreatedDate, oAnnouncement.CreatedBy.Name);
+                createdLink = String.Format(headerItem, oAnnouncement.CreatedDate, WebUtility.HtmlEncode(oAnnouncement.CreatedBy.Name));
 
                 formatString = userCreatedAnnouncement ?
                     DeletableAnnouncementItemHtml : NonDeletableAnnouncementItemHtml;
@@ -190,7 +191,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                     createdLink, 
                     oAnnouncement.Id, 
                     deleteLinkText, 
-                    oAnnouncement.Message);
+                    // The message is shown as text; its line breaks are saved as <br> (AddAnnouncementDialog.Persist).
+                    WebUtility.HtmlEncode(oAnnouncement.Message).Replace("&lt;br&gt;", "<br>"));
                 
                 sb.AppendLine(announcement);
             }

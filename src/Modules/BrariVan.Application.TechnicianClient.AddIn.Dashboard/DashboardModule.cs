@@ -145,9 +145,10 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard {
 
         public void EndKpiLoad() {
             //close the waiting dialog
-            if(_statusDlg != null) {
+            if(_statusDlg != null && _loadingKpi <= 1) {
                 ((System.Windows.Forms.Form)_statusDlg).Close();
                 ((System.ComponentModel.Component)_statusDlg).Dispose();
+                _statusDlg = null;
             }
             _loadingKpi--;
             _loadingKpi = _loadingKpi < 0 ? 0 : _loadingKpi;

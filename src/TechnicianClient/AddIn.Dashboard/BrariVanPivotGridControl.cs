@@ -478,8 +478,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         private void drillAcrossToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var drillDownDataSource = innerPivotGrid.Cells.GetFocusedCellInfo().CreateDrillDownDataSource();
-            DoDrillAcross(drillDownDataSource);
+            innerPivotGrid_CellDoubleClick(sender, innerPivotGrid.Cells.GetFocusedCellInfo());
         }
 
         private void DoDrillAcross(PivotDrillDownDataSource drillDownDataSource)

@@ -761,7 +761,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 			foreach (Measure mea in ActiveDashboardViewDefinition.Measures)
 			{
 				string fieldName = mea.AggregatedFieldName;
-				if (mea.AggregatedType == AggregatedType.Distinct || mea.AggregatedType == AggregatedType.DistinctMax)
+				if (mea.AggregatedType == AggregatedType.Distinct || mea.AggregatedType == AggregatedType.DistinctMin || mea.AggregatedType == AggregatedType.DistinctMax)
 				{
 					fieldName = mea.FieldName;                    
 				}
@@ -1169,8 +1169,14 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 		public void ShelveLayoutToXml(string path, DevExpress.Utils.OptionsLayoutBase options)
 		{
 			(this.Data as BrariVanPivotGridViewInfoData).Shelving = true;
-			SaveLayoutToXml(path, options);
-			(this.Data as BrariVanPivotGridViewInfoData).Shelving = false;
+			try
+			{
+				SaveLayoutToXml(path, options);
+			}
+			finally
+			{
+				(this.Data as BrariVanPivotGridViewInfoData).Shelving = false;
+			}
 		}
 
 		/// <summary>

@@ -277,6 +277,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 		private void ManagerViewRemoved(object sender, ViewEventArgs e)
 		{
 			IManagedView view = e.View;
+			view.ModifiedChanged -= new EventHandler(ViewModifiedChanged);
 
 			this.internalMenuStrip.SuspendLayout();
 
@@ -472,6 +473,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 			{
 				if (view.Name.EndsWith(pitPostFix) || view.Name.EndsWith(trendPostFix))
 				{
+					_trendingIndex = ((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.IndexOfKey(view.Module + "TrendingMenuItem");
 					((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.Insert(_trendingIndex, menuItem);
 					_trendingIndex++;
 				}
@@ -623,6 +625,9 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 		{
 			if (disposing)
 			{
+				if (_viewManager != null)
+					foreach (IManagedView view in _viewManager.Views)
+						view.ModifiedChanged -= new EventHandler(ViewModifiedChanged);
 				if (null != components)
 				{
 					components.Dispose();

@@ -44,7 +44,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 
         protected override System.Boolean ProcessDialogKey(System.Windows.Forms.Keys keyData)
         {
-            if((keyData & System.Windows.Forms.Keys.Return) == System.Windows.Forms.Keys.Return && this.announcementMemo.ContainsFocus)
+            if((keyData & System.Windows.Forms.Keys.KeyCode) == System.Windows.Forms.Keys.Return && this.announcementMemo.ContainsFocus)
             {
                 return false;
             }

@@ -105,11 +105,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         /// </summary>
         public void Dispose()
         {
-            CleanupPanelResources();
-
-            SetUpCommands(false);
-            SetUpEventHandlers(false);
-            _homePageExplorer = null;
             base.Dispose();
         }
 
@@ -124,6 +119,16 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         {
             if (disposing)
             {
+                // Once, whether the explorer, the parent control or IDisposable disposes the panel first.
+                if (_homePageExplorer != null)
+                {
+                    CleanupPanelResources();
+
+                    SetUpCommands(false);
+                    SetUpEventHandlers(false);
+                    _homePageExplorer = null;
+                }
+
                 if (components != null)
                 {
                     components.Dispose();
@@ -208,7 +213,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             helpToolStripButton.Name = "helpToolStripButton";
             helpToolStripButton.Size = new System.Drawing.Size(23, 22);
             helpToolStripButton.Text = "Help";
-            helpToolStripButton.Click += new EventHandler(helpToolStripButton_Click);
             
             // HomePageExplorerStandardToolStripPanel
             // 

@@ -128,6 +128,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 			{
 				explorer.HomePagePanel.UpdateSummaryInfo();
 			}
+			dlg.Dispose();
 		}
 	}
 	#endregion
