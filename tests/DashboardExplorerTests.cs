@@ -30,7 +30,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
         public void ViewBar_ListsTheSavedViewsByModule_AndChoosingOneMakesItTheActiveView()
         {
             // Another module's point-in-time system views, read between the Help Desk's: each module's menu keeps its own order.
-            Execute("INSERT INTO saved_view (id, view_key, module, name, view_type, render_type, table_name, display_order) VALUES " +
+            HomePageTests.Execute("INSERT INTO saved_view (id, view_key, module, name, view_type, render_type, table_name, display_order) VALUES " +
                     "(901, 'Dashboard.KpiView', 'Inventory', 'Backlog Chart', 'System', 'Chart', 'WorkOrderBacklog', 1), " +
                     "(902, 'Dashboard.KpiView', 'Inventory', 'Backlog Pivot', 'System', 'Pivot', 'WorkOrderBacklog', 1), " +
                     "(903, 'Dashboard.KpiView', 'Inventory', 'Trend Chart', 'System', 'Chart', 'WorkOrderTrend', 1)");
@@ -73,7 +73,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             }
             finally
             {
-                Execute("DELETE FROM saved_view WHERE id IN (901, 902, 903)");
+                HomePageTests.Execute("DELETE FROM saved_view WHERE id IN (901, 902, 903)");
             }
         }
 
@@ -236,15 +236,6 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 
                 Assert.Null(tasks.CurrentStep);
                 Assert.Same(overdue.Tag, dashboard.KpiControl.ActiveView);
-            }
-        }
-
-        private static void Execute(string sql)
-        {
-            using (DBSession session = DBSession.OpenNew(null).Connect())
-            {
-                session.Execute(sql);
-                session.SaveChanges();
             }
         }
 

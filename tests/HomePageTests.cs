@@ -248,7 +248,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
             }
         }
 
-        private static void Execute(string sql, params object[] args)
+        internal static void Execute(string sql, params object[] args)
         {
             using (DBSession session = DBSession.OpenNew(null).Connect())
             {
