@@ -164,27 +164,27 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                     return null;
                 }
 
-                Chart chact = new Chart();
+                Chart chart = new Chart();
 
-                chact.FirstGrouping = _propertyPanel.ActiveFirstGroup;
-                chact.Measure = _propertyPanel.ActiveMeasure;
-                chact.Filter = _propertyPanel.Filter.FilterParameter;
+                chart.FirstGrouping = _propertyPanel.ActiveFirstGroup;
+                chart.Measure = _propertyPanel.ActiveMeasure;
+                chart.Filter = _propertyPanel.Filter.FilterParameter;
                 
                 if(_propertyPanel.ChartTypeEnum == ChartTypeEnum.Pie)
                 {
-                    chact.SecondGrouping = null;
+                    chart.SecondGrouping = null;
                 }
                 else
                 {
-                    chact.SecondGrouping = _propertyPanel.ActiveSecondGroup;
+                    chart.SecondGrouping = _propertyPanel.ActiveSecondGroup;
                 }
                                 
                 
-                chact.TableName = ActiveDashboardViewDefinition.TableName;
-                chact.TimePeriod = _propertyPanel.ActiveTimePeriod;
-                chact.IsTopQuery = ActiveDashboardViewDefinition.IsTopNReport;
+                chart.TableName = ActiveDashboardViewDefinition.TableName;
+                chart.TimePeriod = _propertyPanel.ActiveTimePeriod;
+                chart.IsTopQuery = ActiveDashboardViewDefinition.IsTopNReport;
 
-                return chact;
+                return chart;
             }
         }
 

@@ -278,12 +278,12 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 				{
 					GridLocalizer.Active = new BrariVanGridLocalizer();
 				}                
-				string slen = ((BrariVanGridLocalizer)GridLocalizer.Active).GetLocalizedString(GridStringKeys.GridGroupColumnUnknown);
-				string slen2 = string.Format(" <{0}>", slen);
+				string corruptViewText = ((BrariVanGridLocalizer)GridLocalizer.Active).GetLocalizedString(GridStringKeys.GridGroupColumnUnknown);
+				string corruptViewExtension = string.Format(" <{0}>", corruptViewText);
 				string title = string.IsNullOrEmpty(_displayText) ? ViewCaption : _displayText;
 				if (Corrupted)
 				{
-					title += slen2;
+					title += corruptViewExtension;
 				}
 				return title;
 			}

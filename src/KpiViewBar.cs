@@ -403,8 +403,8 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 		private void DoAddView(IManagedView view)
 		{
 			ToolStripMenuItem moduleMenuItem, subMenu;
-			string pitPostFix = "[PIT]" + ViewDisplayType.Chart.ToString();
-			string trendPostFix = "[PIT]" + ViewDisplayType.Pivot.ToString();
+			string pitChartPostFix = "[PIT]" + ViewDisplayType.Chart.ToString();
+			string pitPivotPostFix = "[PIT]" + ViewDisplayType.Pivot.ToString();
 			if(!_isSetup)
 				SetUpMenu();
 			if (!_moduleMenuItems.ContainsKey(view.Module))
@@ -471,7 +471,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 			}
 			else if (view.Type == ViewType.System && ! view.IsSystemDefault)
 			{
-				if (view.Name.EndsWith(pitPostFix) || view.Name.EndsWith(trendPostFix))
+				if (view.Name.EndsWith(pitChartPostFix) || view.Name.EndsWith(pitPivotPostFix))
 				{
 					_trendingIndex = ((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.IndexOfKey(view.Module + "TrendingMenuItem");
 					((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.Insert(_trendingIndex, menuItem);
