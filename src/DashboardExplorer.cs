@@ -117,7 +117,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard {
 
             if (doAdd) {
                 fileMenu.AddSeparator("PrintKpiSeparator", 1);
-                base.RegisterMenuItem(fileMenu, "File.Print", 523, Properties.Resources.print_kpi, DashboardCommand.PrintKpi, new EventHandler<ItemEventArgs>(OnPrintKpi), Keys.P | Keys.Control, 2);
+                base.RegisterMenuItem(fileMenu, "File.Print", DashboardMenuBarKeys.PrintKpiId, Properties.Resources.print_kpi, DashboardCommand.PrintKpi, new EventHandler<ItemEventArgs>(OnPrintKpi), Keys.P | Keys.Control, 2);
             } else {
                 fileMenu.Remove("PrintKpiSeparator");
                 base.UnRegisterMenuItem(fileMenu, "File.Print", DashboardCommand.PrintKpi, new EventHandler<ItemEventArgs>(this.OnPrintKpi));

@@ -54,7 +54,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
       tasksNavBarGroup.Expanded = true;
 
       _printKpiNavBarItem = BuildNavBarItem("printKpiNavBarItem", "Print Kpi",
-        (System.Drawing.Image)Properties.Resources.print_kpi, 4739,
+        Properties.Resources.print_kpi, DashboardMenuBarKeys.PrintKpiNavBarId,
         dashBoardNavBar, tasksNavBarGroup);
       _printKpiNavBarItem.LinkClicked += _dashBoardExplorer.OnPrintKpi;
 

@@ -163,7 +163,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             MenuBarItem viewMenu = mainMenuBar["View"];
             if (doAdd)
             {
-                this.RegisterMenuItem(viewMenu, "View.Refresh", 396,
+                this.RegisterMenuItem(viewMenu, "View.Refresh", HomePageMenuBarKeys.RefreshHomePageId,
                     null, "RefreshHomePage", new EventHandler<ItemEventArgs>(OnRefresh), Keys.F5, slaNumber);
 
                 viewMenu.AddSeparator("ToolbarsSeparator");

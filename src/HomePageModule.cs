@@ -507,7 +507,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             MenuBarItem file = mainMenu["File"];
             MenuBarItem fileNew = file["File.New"];
 
-            MenuBarItem fileNewAddAnnouncement = fileNew.Add("File.AddAnnouncement", 3373, Resources.NewAnnouncement);
+            MenuBarItem fileNewAddAnnouncement = fileNew.Add("File.AddAnnouncement", HomePageMenuBarKeys.AddAnnouncementId, Resources.NewAnnouncement);
             fileNewAddAnnouncement.Click += this.AddAnnouncementClick;
             fileNewAddAnnouncement.ShortcutKeys = Keys.A | Keys.Control | Keys.Alt;
 

@@ -64,7 +64,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
             BrariVanNavBarGroup tasks = BuildNavBarGroup("tasksNavBarGroup", "Tasks", 427, homePageNavBar);
             tasks.Expanded = true;
 
-            _addAnnouncementNavBarItem = BuildNavBarItem("addAnnouncementNavBarItem", "AddAnnouncement", global::BrariVan.Application.TechnicianClient.AddIn.Dashboard.Properties.Resources.NewAnnouncement, 3377, homePageNavBar, tasks);
+            _addAnnouncementNavBarItem = BuildNavBarItem("addAnnouncementNavBarItem", "AddAnnouncement", global::BrariVan.Application.TechnicianClient.AddIn.Dashboard.Properties.Resources.NewAnnouncement, HomePageMenuBarKeys.AddAnnouncementNavBarId, homePageNavBar, tasks);
             _addAnnouncementNavBarItem.LinkClicked += _homePageExplorer.OnAddAnnouncement;
 
             if (TDE.Security.IsAdministrator())

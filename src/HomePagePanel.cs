@@ -80,7 +80,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
         private void refreshTimer_Tick(object sender, EventArgs e)
         {
             //check if the explorer is visisble, if so run startup again
-            if (TDE.IsExplorerShowing((HomePageExplorer) _homePageExplorer))
+            if (TDE.IsExplorerShowing(_homePageExplorer))
             {
                 RefreshData();
                 return;
@@ -230,7 +230,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                 activeInventoryExplorer.ExplorerCommands["ManageBarcodeAssets"] as ManageBarcodeDevicesCommand;
             if (manageBarcodeDevicesCommand.Enabled)
             {
-                manageBarcodeDevicesCommand.ActiveTabIndex = 2;
+                manageBarcodeDevicesCommand.ActiveTabIndex = MissingTabIndex;
                 manageBarcodeDevicesCommand.ActiveMissingIntervalIndex = _summaryPreferences.BarCodeAssetsMissingInterval;
                 manageBarcodeDevicesCommand.Execute(null);
                 manageBarcodeDevicesCommand.ActiveTabIndex = 0;
@@ -274,7 +274,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
                 activeInventoryExplorer.ExplorerCommands["ManageDiscoveredAssets"] as ManageDiscoveredAssetsCommand;
             if (manageDiscoveredDevicesCommand.Enabled)
             {
-                manageDiscoveredDevicesCommand.ActiveTabIndex = 2;
+                manageDiscoveredDevicesCommand.ActiveTabIndex = MissingTabIndex;
                 manageDiscoveredDevicesCommand.ActiveMissingIntervalIndex = _summaryPreferences.DiscoveredAssetsMissingInterval;
                 manageDiscoveredDevicesCommand.Execute(null);
                 manageDiscoveredDevicesCommand.ActiveTabIndex = 0;

@@ -74,7 +74,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 					guidedStepHost = this;
 					break;
 				case "ViewDashboard.SelectOverdueWorkOrdersFromMenu":
-					guidedStepHost = (IGuidedStepHost)(object)this.FindForm();
+					guidedStepHost = (IGuidedStepHost)this.FindForm();
 					break;
 			}
 			return guidedStepHost;

@@ -176,7 +176,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 					{
 						menuItem.DropDownItems[j].Enabled = ((ToolStripMenuItem)menuItem.DropDownItems[j]).DropDownItems.Count > 0;
 					}
-					((ToolStripSeparator)menuItem.DropDownItems[1]).Available = menuItem.DropDownItems.Count > 2;
+					((ToolStripSeparator)menuItem.DropDownItems[PrivateIndex]).Available = menuItem.DropDownItems.Count > 2;
 				}				
 			}
 		}
@@ -300,7 +300,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 					}
 				}
 
-				ToolStripMenuItem subMenu = (ToolStripMenuItem)moduleMenuItem.DropDownItems[0];
+				ToolStripMenuItem subMenu = (ToolStripMenuItem)moduleMenuItem.DropDownItems[SystemIndex];
 				for (int i = 0; i < subMenu.DropDownItems.Count; i++)
 				{
 					if (subMenu.DropDownItems[i] is ToolStripMenuItem)
@@ -362,7 +362,7 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 			{
 				ToolStripMenuItem moduleMenuItem = kvp.Value;
 				UpdateMenuItemCheckState(moduleMenuItem);
-				UpdateMenuItemCheckState((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]);
+				UpdateMenuItemCheckState((ToolStripMenuItem)moduleMenuItem.DropDownItems[SystemIndex]);
 			}
 
 			AssignToTopItem(_viewManager.ActiveView);
@@ -473,13 +473,13 @@ namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard
 			{
 				if (view.Name.EndsWith(pitChartPostFix) || view.Name.EndsWith(pitPivotPostFix))
 				{
-					_trendingIndex = ((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.IndexOfKey(view.Module + "TrendingMenuItem");
-					((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.Insert(_trendingIndex, menuItem);
+					_trendingIndex = ((ToolStripMenuItem)moduleMenuItem.DropDownItems[SystemIndex]).DropDownItems.IndexOfKey(view.Module + "TrendingMenuItem");
+					((ToolStripMenuItem)moduleMenuItem.DropDownItems[SystemIndex]).DropDownItems.Insert(_trendingIndex, menuItem);
 					_trendingIndex++;
 				}
 				else
 				{
-					((ToolStripMenuItem)moduleMenuItem.DropDownItems[0]).DropDownItems.Add(menuItem);
+					((ToolStripMenuItem)moduleMenuItem.DropDownItems[SystemIndex]).DropDownItems.Add(menuItem);
 				}
 			}
 
