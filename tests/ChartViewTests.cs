@@ -17,7 +17,7 @@ using Xunit;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 {
-    /// <summary>The Dashboard's chart views (job D3), opened as the Dashboard explorer opens a saved view.</summary>
+    /// <summary>The Dashboard's chart views, opened as the Dashboard explorer opens a saved view.</summary>
     public class ChartViewTests : IDisposable
     {
         private readonly DashboardAddIn _addIn = new DashboardAddIn();

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 {
-    /// <summary>The home page's top chart (job H2) in the started program, and after a restart.</summary>
+    /// <summary>The home page's top chart in the started program, and after a restart.</summary>
     public class HomePageChartTests
     {
         [Fact]

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace BrariVan.Application.TechnicianClient.AddIn.Dashboard.Tests
 {
-    /// <summary>The KPI pivot views (D2) and drill across (D5; its Open through the host in DashboardExplorerTests), on the sample data, behind the licence check.</summary>
+    /// <summary>The KPI pivot views and drill across (its Open through the host in DashboardExplorerTests), on the sample data, behind the licence check.</summary>
     public class PivotViewTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
