@@ -20,6 +20,18 @@ namespace BrariVan.Application.Framework.AOM
         /// </summary>
         public static DialogAnswer AnswerDialogs { get; set; }
 
+        /// <summary>
+        /// True from a message loop's first idle moment until the thread's loop exits. Mono's Application.MessageLoop
+        /// turns false whenever a nested (modal) loop ends, although the main window's loop still runs.
+        /// </summary>
+        private static bool _loopRuns;
+
+        static TDE()
+        {
+            System.Windows.Forms.Application.Idle += delegate { _loopRuns = true; };
+            System.Windows.Forms.Application.ThreadExit += delegate { _loopRuns = false; };
+        }
+
         /// <summary>Shows an error dialog for an exception: its error code's message when it carries one, else its message.</summary>
         public static void ShowErrorDialog(Exception exception)
         {
@@ -41,7 +53,7 @@ namespace BrariVan.Application.Framework.AOM
         {
             DialogAnswer answer = AnswerDialogs;
             if (answer != null) return answer(text, caption, buttons, icon);
-            if (!System.Windows.Forms.Application.MessageLoop)
+            if (!System.Windows.Forms.Application.MessageLoop && !_loopRuns)
                 throw new InvalidOperationException("No one can answer the dialog \"" + text + "\" outside a running program; set TDE.AnswerDialogs.", cause);
             IWin32Window owner = ActiveExplorer is IWindow ? ((IWindow)ActiveExplorer).ParentForm : null;
             return owner != null
